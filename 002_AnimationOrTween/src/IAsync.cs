@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IAsync
+{
+	bool isDone { get; }
+	string error { get; }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+
+public class KGameModeManager : MonoBehaviour 
+{
+	public static KGameModeManager Instance;
+
+	public enum GameMode 
+	{
+		Relay,
+	}
+
+	KIGameMode kIGameMode;
+
+	KGameModeRelay kGameModeRelay;
+
+	void Awake ()
+	{
+		Instance = this;
+
+	}
+
+	public void StartMode(KGameModeManager.GameMode gameMode)
+	{
+		switch (gameMode) {
+		case GameMode.Relay:
+			if (kGameModeRelay == null) {
+				kGameModeRelay = this.gameObject.AddComponent<KGameModeRelay>();
+			}
+			kIGameMode = kGameModeRelay;
+			break;
+
+	    default:
+			if (kGameModeRelay == null)
+			{
+				kGameModeRelay = this.gameObject.AddComponent<KGameModeRelay>();
+			}
+			kIGameMode = kGameModeRelay;
+			break;
+		}
+		kIGameMode.setEnable(true);
+	}
+	
+	void FixedUpdate () 
+	{
+		kIGameMode.FixedUpdate();
+	}
+
+	void Update () 
+	{
+		kIGameMode.Update();
+	}
+
+}

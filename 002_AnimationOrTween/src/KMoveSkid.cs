@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// 跑步
+/// 说明：
+/// 可以跳跃，重力下落，修正落地角度，旋转效果
+/// </summary>
+public class KMoveSkid : KIMove{
+	/// <summary>
+	/// Skid mode keeps the same field set as run mode but is a separate class.
+	/// </summary>
+	float _rollTime;
+	bool _fastGround;
+	float lasyY;
+	bool enable;
+	bool isAirTimeAble;
+	bool isAirTimeStart;
+	float airTime;
+
+	float nextRandomTime;
+	float lastUpdateTime;
+	bool isFirstOnGround;
+	
+	public KMoveSkid(KPlayerController kPlayerController){
+		
+	}
+	
+public override void SetEnable(bool enable){
+}
+	
+public override void SetChangeWayAble(bool value){
+}
+public override void ChangeWayTo(int way){
+}
+	
+	void OnInputEvent(KInputManager2.DirectionInput dir){
+	}
+	
+public override void Ctrl(KInputManager2.DirectionInput dir)
+{	
+}
+	
+	public void Jump(float jumpStartSpeed)
+	{
+			
+	}
+	
+	void Roll()
+	{
+		
+	}
+	
+public override void Update(){
+}
+	
+public override void FixedUpdate (){
+}
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.IO;
+
+public class KPetManager : MonoBehaviour
+{
+	
+	public static  KPetManager Instance;
+	
+	Dictionary<string, PetParams> _petParamsDictionary;
+	
+	public KPetManager()
+	{
+		_petParamsDictionary = new Dictionary<string, PetParams>();
+	}
+	
+	public void fillPetSkill(KPet kPet)
+	{
+	}
+	
+	void LoadAll()
+	{
+		LoadAtPath("KPetAssets/SmallMonster");
+		LoadAtPath("KPetAssets/Spirit");
+		
+		LoadModels("KPetAssets/PetModel");
+	}
+	
+	void LoadAtPath(string path)
+	{
+		string filePath = path;
+		
+		PetParams petParams = null;
+		
+		//--------------------裝載建構、切換依附排列模式技能物件--------------------------------------
+		Transform[] tArray =(Resources.Load(filePath, typeof(GameObject)) as GameObject).GetComponentsInChildren<Transform>();
+		foreach(Transform t in tArray)
+		{
+			string[] strs = t.name.Split('_');
+			if(strs[0].Equals("p"))//p表示宠物的派生物体，如释放技能时的子弹类物体
+			{
+				if(!_petParamsDictionary.ContainsKey(strs[1])) continue;
+				petParams = _petParamsDictionary[strs[1]];
+			}
+			else
+			{
+				if(!_petParamsDictionary.ContainsKey(strs[0])) continue;
+				petParams = _petParamsDictionary[strs[0]];
+			}
+		}
+	}
+	
+	void LoadModels(string path)
+	{
+		string filePath = path;
+		DirectoryInfo dir = new DirectoryInfo(Application.dataPath + "/Resources/" + filePath);
+		FileInfo[] files = dir.GetFiles("*.prefab");
+		foreach (FileInfo file in files)
+		{
+			GameObject prefab = Resources.Load(filePath + "/" + file.Name.Split('.')[0], typeof(GameObject)) as GameObject;
+			
+			KPetModel model = prefab.GetComponent<KPetModel>();
+			if (model == null)
+				continue;
+			
+			if(!_petParamsDictionary.ContainsKey(model.petName)) continue;
+			((PetParams)_petParamsDictionary[model.petName]).petModel = model;
+		}
+	}
+	
+	void Awake()
+	{
+		Instance = this;
+	}
+	
+	//只做显示prefab
+	void Start()
+	{
+		LoadAll();
+	}
+	
+	private class PetParams
+	{
+		public KPet petObj;
+		public KPet petPrefab;
+		public KPetModel petModel;
+	}
+}

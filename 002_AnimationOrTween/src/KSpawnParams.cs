@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Spawn a sound or play audio as you please
+public class KSpawnParams : MonoBehaviour
+{
+}
