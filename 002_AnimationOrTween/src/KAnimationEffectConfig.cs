@@ -54,6 +54,11 @@ public partial class KAnimationEffectConfig : MonoBehaviour
         anim.PlayAnim(ap, c);
     }
 
+    public AnimationParameters GetAnimationByName(string name)
+    {
+        return Array.Find(animations, a => a.animationName == name);
+    }
+
    
 
 

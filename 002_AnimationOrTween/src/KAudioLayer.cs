@@ -14,7 +14,7 @@ public class KAudioLayer : MonoBehaviour
         {
             // Destroy(this) removes only this component and leaves the GameObject and its
             // AudioSource. The return stops the rest of Start.
-            DebugUtils.LogError("3 - KAudioLayer - Null reference in the audio source. Removing audio layer");
+            KLog.LogError("3 - KAudioLayer - Null reference in the audio source. Removing audio layer");
             GameObject.Destroy(this);
             return;
         }

@@ -24,6 +24,7 @@ public class KBGMPlayManager : MonoBehaviour {
 	/// </summary>
 	void Awake(){
 		Instance =this;
+		KGameSource.Instance = new KGameSource(gameObject);
 	}
 	
 	// Use this for initialization
@@ -32,19 +33,20 @@ public class KBGMPlayManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void	 Update () {
+		KGameSource.Instance.EffectUpdate();
 	}
 	
 	public void	 PlayBGMusic(int index)
 	{
 		// The current music is stopped first so only one background track runs. index must lie
 		// within bGMs.
-		KAudioManager.Instance.StopBGMusic();
-		KAudioManager.Instance.PlayBGMusic(bGMs[index]);
+		KAudio.StopBGMusic();
+		KAudio.PlayBGMusic(bGMs[index]);
 	}
 	
 	public	void  StopBGMusic()
 	{
-		KAudioManager.Instance.StopBGMusic();
+		KAudio.StopBGMusic();
 	}
 	public	void  PlayVoiceByString(String voiceName)
 	{

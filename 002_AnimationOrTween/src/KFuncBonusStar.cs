@@ -38,6 +38,7 @@ public class KFuncBonusStar : KFunc
 
 	void Awake ()
 	{
+		Instance = this;
 	}
 	
 	/// <summary>
@@ -58,30 +59,69 @@ public class KFuncBonusStar : KFunc
 	}
 	
 	void FixedUpdate () {
+		_bonusDuration_Star -= Time.fixedDeltaTime;
+		_bonusDuration_Coin -= Time.fixedDeltaTime;
+		_objectChangingDuration -= Time.fixedDeltaTime;
+		if (_isStarBonusOn && _bonusDuration_Star <= 0) {
+			isStarBonusOn = false;
+		}
+		if (_isCoinBonusOn && _bonusDuration_Coin <= 0) {
+			isCoinBonusOn = false;
+		}
+		if (_isObjectTransformingNow && _objectChangingDuration <= 0) {
+			_isObjectTransformingNow = false;
+			detectingObject.SetActive(true);
+			detectTransformObject.SetActive(false);
+		}
 	}
 
 	public bool isStarBonusOn {
+		get {
+			return _isStarBonusOn;
+		}
 		set {
+			_isStarBonusOn = value;
 		}
 	}
 	
 	public float bonusDuration_Star {
 		set {
+			_bonusDuration_Star = value;
 		}
 	}
 
 	public bool isCoinBonusOn {
+		get {
+			return _isCoinBonusOn;
+		}
 		set {
+			_isCoinBonusOn = value;
 		}
 	}
 
 	public void startStarBonus() {
+		isStarBonusOn = true;
+		bonusDuration_Star = comboDuration_Star;
+		startObjectChanging(comboDuration_Star);
+		if (BonusStarEvent != null) {
+			BonusStarEvent(this);
+		}
 	}
 
 	public void startCoinBonus() {
+		isCoinBonusOn = true;
+		_bonusDuration_Coin = comboDuration_Coin;
+		if (BonusCoinEvent != null) {
+			BonusCoinEvent(this);
+		}
 	}
 
+	// 星星连击时, 把检测到的物体换成星星
 	public void startObjectChanging(float duration) {
+		_isObjectTransformingNow = true;
+		_objectChangingDuration = duration;
+		detectingObject.SetActive(false);
+		detectTransformObject.SetActive(true);
 	}
 	
 }

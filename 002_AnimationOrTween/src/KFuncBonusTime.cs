@@ -10,12 +10,14 @@ public class KFuncBonusTime : KFunc {
 
 	void Awake ()
 	{
+		Instance = this;
 	}
 
 	public static event Action BonusTimeEvent;
 	
 	public float durationOfBonusTime {
 		set {
+			_durationOfBonusTime = value;
 		}
 	}
 	
@@ -40,5 +42,13 @@ public class KFuncBonusTime : KFunc {
 	}
 
 	public void CollectedCharacter(BonusCharacter character) {
+		_collectionNum |= (int)character;
+		if (_collectionNum == 511) {
+			_collectionNum = 0;
+			KIGameMode.Instance.BonusTime(_durationOfBonusTime);
+			if (BonusTimeEvent != null) {
+				BonusTimeEvent();
+			}
+		}
 	}
 }

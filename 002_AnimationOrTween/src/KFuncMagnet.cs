@@ -17,25 +17,27 @@ public class KFuncMagnet : KFunc
 
     public float attractRadius
     {
-        set { }
+        set { _attractRadius = value; }
     }
 
     public float attractDuration
     {
-        set { }
+        set { _attractDuration = value; }
     }
 
     public bool enableInfinityTime
     {
-        set { }
+        set { _enableInfinityTime = value; }
     }
 
     public void AddAttractRadius(float radius)
     {
+        _attractRadius += radius;
     }
 
     public void AddAttractDuration(float durationIncrease)
     {
+        _attractDuration += durationIncrease;
     }
 	
 	/// <summary>
@@ -50,6 +52,7 @@ public class KFuncMagnet : KFunc
 
     void Awake()
     {
+        Instance = this;
     }
 
     void Start()
@@ -63,14 +66,41 @@ public class KFuncMagnet : KFunc
 
     void FixedUpdate()
     {
-
+        if (!_enableInfinityTime && _attractDuration <= 0)
+        {
+            return;
+        }
+        _attractDuration -= Time.fixedDeltaTime;
+        Transform player = KPlayer.Instance.transform;
+        foreach (KItemCollectable item in FindObjectsOfType<KItemCollectable>())
+        {
+            if (Vector3.Distance(item.transform.position, player.position) <= _attractRadius)
+            {
+                Attract(item);
+            }
+        }
+        foreach (KItemCollectable item in _collectObjects.ToArray())
+        {
+            item.transform.position = Vector3.MoveTowards(item.transform.position, player.position, attractSpeed * Time.fixedDeltaTime);
+            if (Vector3.Distance(item.transform.position, player.position) <= collectRadius)
+            {
+                ((KGameModeRelay)KIGameMode.Instance).CollectPlayer(item);
+            }
+        }
     }
 
     public void Attract(KItemCollectable collection)
     {
+        if (!_collectObjects.Contains(collection))
+        {
+            _collectObjects.Add(collection);
+        }
     }
 
     public void ResetMagnetFunc()
     {
+        _attractDuration = 0;
+        _enableInfinityTime = false;
+        _collectObjects.Clear();
     }
 }

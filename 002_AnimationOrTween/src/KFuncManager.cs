@@ -11,5 +11,7 @@ public class KFuncManager : MonoBehaviour
 
 	void Awake ()
 	{
+		Instance = this;
+		_functionObjs = GetComponents<KFunc>();
 	}
 }

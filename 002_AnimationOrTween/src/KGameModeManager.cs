@@ -39,16 +39,16 @@ public class KGameModeManager : MonoBehaviour
 			break;
 		}
 		kIGameMode.setEnable(true);
+		kIGameMode.startMode();
 	}
 	
+	// 模式是组件, 它的FixedUpdate/Update由引擎每帧调用 (setEnable开关)
 	void FixedUpdate () 
 	{
-		kIGameMode.FixedUpdate();
 	}
 
 	void Update () 
 	{
-		kIGameMode.Update();
 	}
 
 }

@@ -16,6 +16,29 @@ public class KGameSource{
 	public Dictionary<string, GameObject> systemModules;
 
 	public GameObject gameObject;
+
+	// built by the scene's KBGMPlayManager: clips and modules from Resources, path cameras from the scene
+	public KGameSource(GameObject go)
+	{
+		gameObject = go;
+		audioClips = new Dictionary<string, AudioClip>();
+		foreach (AudioClip clip in Resources.LoadAll<AudioClip>("Sounds"))
+			audioClips[clip.name] = clip;
+		pathCameras = new Dictionary<string, PathCamera>();
+		foreach (PathCamera camera in Object.FindObjectsOfType<PathCamera>())
+			pathCameras[camera.name] = camera;
+		petModules = LoadModules("Modules/Pet");
+		playerModules = LoadModules("Modules/Player");
+		systemModules = LoadModules("Modules/System");
+	}
+
+	static Dictionary<string, GameObject> LoadModules(string path)
+	{
+		var modules = new Dictionary<string, GameObject>();
+		foreach (GameObject module in Resources.LoadAll<GameObject>(path))
+			modules[module.name] = module;
+		return modules;
+	}
 	
 	public void PlaySound(string name, bool loop = false)
 	{
@@ -47,7 +70,7 @@ public class KGameSource{
 		}
 	}
 
-	void EffectUpdate () {
+	public void EffectUpdate () {
 		if (nextVoiceTime != 0 && Time.time > nextVoiceTime) {
 			nextVoiceTime = 0;
 			if (audioClips.TryGetValue (voiceName, out audioClip)) {

@@ -7,7 +7,7 @@ using Holoville.HOTween;
 /// Base game-mode class; a single shared Instance is read by KPlayer.startRun for the spawn X and
 /// flash update.
 /// </summary>
-public class KIGameMode{
+public class KIGameMode : MonoBehaviour{
 
 	/// <summary>
 	/// 游戏模式类型
@@ -156,7 +156,18 @@ public virtual void setEnable(bool value){
 	public static event Action<bool> HPSlowEvent;
 
 public virtual void startMode(){
+	Instance = this;
+	isInGame = true;
+	lastSpeed = KPlayer.Instance.kPlayerController.speed;
+	KGameUI.Instance.kScoreController.kScore.score = 0;
+	KAnimationPoint.AnimationPointEvent += OnFootDown;
+	KAnimationPoint.AnimationPointTypeEvent += OnAnimationPointType;
 }
+
+	void OnDestroy(){
+		KAnimationPoint.AnimationPointEvent -= OnFootDown;
+		KAnimationPoint.AnimationPointTypeEvent -= OnAnimationPointType;
+	}
 public virtual void BackFromMiniGame(){
 }
 
@@ -229,18 +240,41 @@ public virtual void CancelGameOver(){
 	/// 减少HP
 	/// </summary>
 protected virtual void ReduceHP(KPlayer player){
+	if (pauseHP) {
+		return;
+	}
+	player.hpCur -= player.hpLossPerSecond * Time.deltaTime;
+	if (player.hpCur <= 0) {
+		player.hpCur = 0;
+		StartGameOver(GameOverType.HP);
+	}
 }
 	
 	/// <summary>
 	/// 伤害HP
 	/// </summary>
 protected virtual void DamageHP(KPlayer player){
+	player.hpCur -= player.hpMax * player.hpHitLossRatio;
+	if (player.hpCur <= 0) {
+		player.hpCur = 0;
+		StartGameOver(GameOverType.Hit);
+	}
 }
 	
 	/// <summary>
 	/// 将血量转为速度
 	/// </summary>
 protected virtual void hpToSpeed(KPlayer player){
+	// 血量低于两成时减速
+	bool slow = player.hpCur < player.hpMax * 0.2f;
+	if (slow != player.isHpSlow) {
+		player.isHpSlow = slow;
+		if (HPSlowEvent != null) {
+			HPSlowEvent(slow);
+		}
+	}
+	slowPersent = slow && !isSuper ? 0.8f : 1;
+	player.kPlayerController.speed = lastSpeed * slowPersent * (speedDouble ? 2 : 1) + jumpSpeedAddOnce;
 }
 	
 	/// <summary>
@@ -263,27 +297,49 @@ protected bool isSuper = false;
 /// 复活角色.
 /// </summary>
 public virtual void ReviveByUI(bool enterBonusTime = false, bool isSuper = false){
+	this.isSuper = isSuper;
+	if (enterBonusTime) {
+		BonusTime(bonusTimeLose);
+	}
 }
 	
 	/// <summary>
 	/// 复活时HP处理
 	/// </summary>
 protected virtual void ReviveHP(KPlayer player){
+	player.hpCur = player.hpMax;
 }
 	
 public virtual void playParticle(KFx particleSystem, float duration){
+	if (!particleSystems.TryGetValue(particleSystem, out timerItemParticle)) {
+		timerItemParticle = new TimerItemParticle();
+		timerItemParticle.prefab = particleSystem;
+		timerItemParticle.obj = Instantiate(particleSystem);
+		timerItemParticle.obj.transform.parent = KPlayer.Instance.transform;
+		particleSystems[particleSystem] = timerItemParticle;
+		timerItems.Add(timerItemParticle);
+	}
+	timerItemParticle.time = duration;
 }
 	
 	/// <summary>
 	/// 清除所有Skill特效
 	/// </summary>
 	public virtual void RemoveAllParticle(){
+		foreach (TimerItemParticle item in new List<TimerItemParticle>(particleSystems.Values)) {
+			OnTimerItemComplete(item, true);
+		}
 	}
 	
 	/// <summary>
 	/// 只有加速
 	/// </summary>
 public virtual void SpeedUpOnly(float duration){
+	if (!speedDouble) {
+		KPlayer.Instance.kPlayerController.speedMax *= 2;
+	}
+	speedDouble = true;
+	AddSkillEffect(SkillEffectName.SpeedUpOnly, duration);
 }
 	
 	/// <summary>
@@ -294,24 +350,45 @@ public bool isShakeFoot = false;
 	/// 闪现
 	/// </summary>
 public virtual void Flash(float duration){
+	KPlayer.Instance.isFlash = true;
+	AddSkillEffect(SkillEffectName.Flash, duration);
 }
 	
 	/// <summary>
 	/// 坑直接不影响
 	/// </summary>
 public virtual void IgnoreHole(float duration){
+	KPlayer.Instance.isIgnoreHole = true;
+	AddSkillEffect(SkillEffectName.IgnoreHole, duration);
 }
 	
 	/// <summary>
 	/// 加速
 	/// </summary>
 public virtual void SpeedUp(float duration){
+	if (speedUpDisable) {
+		return;
+	}
+	KPlayer.Instance.isSpeedUp = true;
+	AddSkillEffect(SkillEffectName.SpeedUp, duration);
+	SpeedUpOnly(duration);
 }
 	
 	/// <summary>
 	/// 凡赛博格-身体变大
 	/// </summary>
 public virtual void Bigger(float duration, bool frontAble = false){
+	if (biggerDisable) {
+		return;
+	}
+	KPlayer player = KPlayer.Instance;
+	if (!player.isBigger) {
+		player.isBigger = true;
+		player.PlayAnimation(KPlayerModel.AnimatorState.Bigger);
+		player.SetScale(2);
+		biggerTweener = HOTween.From(player.kPlayerModel.transform, 0.5f, new TweenParms().Prop("localScale", Vector3.one));
+	}
+	AddSkillEffect(SkillEffectName.Bigger, duration);
 }
 	Tweener biggerTweener;
 	float lastSpeed;
@@ -323,20 +400,34 @@ public virtual void Bigger(float duration, bool frontAble = false){
 	/// 当脚落下地的时候
 	/// </summary>
 public void OnFootDown(KAnimationPoint kAnimationPoint){
+	isShakeFoot = KPlayer.Instance.isBigger;
 }
 public void OnAnimationPointType(string type){
+	str = type;
 }
 	
 	/// <summary>
 	/// 磁性
 	/// </summary>
 public virtual void Magnet(float duration, float radius, bool appendTime = true){
+	KPlayer.Instance.isMagnet = true;
+	KFuncMagnet.Instance.attractRadius = radius;
+	if (appendTime) {
+		KFuncMagnet.Instance.AddAttractDuration(duration);
+	} else {
+		KFuncMagnet.Instance.attractDuration = duration;
+	}
+	AddSkillEffect(SkillEffectName.Magnet, duration);
 }
 	
 	/// <summary>
 	/// 弹簧跳
 	/// </summary>
 public virtual void SpringJump(float startSpeed, float speedAdd){
+	KPlayerController controller = KPlayer.Instance.kPlayerController;
+	controller.SpringJump(startSpeed);
+	jumpSpeedAddOnce = speedAdd;
+	AddSkillEffect(SkillEffectName.SpringJump, controller.jumpAirTime);
 }
 	
 	/// <summary>
@@ -346,6 +437,10 @@ public virtual void SpringJump(float startSpeed, float speedAdd){
 	/// 然后增加一个下降加速度
 	/// </summary>
 public virtual void SuperJump(float ctrlTime, float startSpeed, float speedAdd = 0){
+	isSuper = true;
+	KPlayer.Instance.kPlayerController.ySpeed = startSpeed;
+	jumpSpeedAddOnce = speedAdd;
+	AddSkillEffect(SkillEffectName.BigJump, ctrlTime);
 }
 	
 	
@@ -353,6 +448,8 @@ public virtual void SuperJump(float ctrlTime, float startSpeed, float speedAdd =
 	/// 角色加时
 	/// </summary>
 public virtual void BonusTime(float duration){
+	pauseHP = true;
+	AddSkillEffect(SkillEffectName.MiniGame_BonusTime, duration);
 }
 	
 	
@@ -360,6 +457,11 @@ public virtual void BonusTime(float duration){
 	/// 角色加血
 	/// </summary>
 public virtual void AddLife(float life, bool byValue = false){
+	KPlayer player = KPlayer.Instance;
+	player.hpCur = Mathf.Min(player.hpMax, player.hpCur + (byValue ? life : player.hpMax * life));
+	if (AddLifeEvent != null) {
+		AddLifeEvent(this);
+	}
 }
 	/// <summary>
 	/// Static event, so handlers outlive any single game-mode instance unless removed.
@@ -370,27 +472,90 @@ public virtual void AddLife(float life, bool byValue = false){
 	/// 添加技能效果
 	/// </summary>
 public virtual void AddSkillEffect(SkillEffectName skillEffectName, float duration){
+	if (!skillEffects.TryGetValue(skillEffectName, out timerItemSkillEffect)) {
+		timerItemSkillEffect = new TimerItemSkillEffect();
+		timerItemSkillEffect.skillEffectName = skillEffectName;
+		skillEffects[skillEffectName] = timerItemSkillEffect;
+		timerItems.Add(timerItemSkillEffect);
+	}
+	timerItemSkillEffect.time = duration;
 }
 	
 public virtual void OnTimerItemComplete(TimerItem timerItem, bool fast = false){
+	timerItems.Remove(timerItem);
+	TimerItemParticle particle = timerItem as TimerItemParticle;
+	if (particle != null) {
+		particleSystems.Remove(particle.prefab);
+		Destroy(particle.obj.gameObject);
+		return;
+	}
+	SkillEffectName name = ((TimerItemSkillEffect)timerItem).skillEffectName;
+	skillEffects.Remove(name);
+	KPlayer player = KPlayer.Instance;
+	switch (name) {
+	case SkillEffectName.SpeedUp:
+		player.isSpeedUp = false;
+		break;
+	case SkillEffectName.SpeedUpOnly:
+		speedDouble = false;
+		player.kPlayerController.speedMax /= 2;
+		break;
+	case SkillEffectName.Bigger:
+		biggerTweener = HOTween.To(player.kPlayerModel.transform, fast ? 0 : 0.5f, new TweenParms().Prop("localScale", Vector3.one).OnComplete(OnBigToNormal));
+		break;
+	case SkillEffectName.Magnet:
+		player.isMagnet = false;
+		KFuncMagnet.Instance.ResetMagnetFunc();
+		break;
+	case SkillEffectName.Flash:
+		player.isFlash = false;
+		break;
+	case SkillEffectName.IgnoreHole:
+		player.isIgnoreHole = false;
+		break;
+	case SkillEffectName.BigJump:
+		isSuper = false;
+		jumpSpeedAddOnce = 0;
+		break;
+	case SkillEffectName.SpringJump:
+		jumpSpeedAddOnce = 0;
+		break;
+	case SkillEffectName.MiniGame_BonusTime:
+		pauseHP = false;
+		break;
+	}
 }
 	
 	/// <summary>
 	/// 清除所有Skill特效
 	/// </summary>
 	public virtual void RemoveAllSkillEffect(){
+		foreach (TimerItemSkillEffect item in new List<TimerItemSkillEffect>(skillEffects.Values)) {
+			OnTimerItemComplete(item, true);
+		}
 	}
 	
 	/// <summary>
 	/// 移除指定效果
 	/// </summary>
 public virtual void RemoveSkillEffect(SkillEffectName name){
+	if (skillEffects.TryGetValue(name, out timerItemSkillEffect)) {
+		OnTimerItemComplete(timerItemSkillEffect, true);
+	}
 }
 	
 	/// <summary>
 	/// 检查点增加
 	/// </summary>
 	public virtual void UpdateCheckPoint(){
+		timeCheckPointCur += Time.deltaTime;
+		if (timeCheckPointCur >= timeCheckPointTotal) {
+			timeCheckPointCur = 0;
+			checkPoint++;
+			if (CheckPointEvent != null) {
+				CheckPointEvent(this);
+			}
+		}
 	}
 	/// <summary>
 	/// Static event raised around checkpoint changes; same lifetime rule as AddLifeEvent.
@@ -424,23 +589,41 @@ public virtual void RemoveSkillEffect(SkillEffectName name){
 	/// 更新时间
 	/// </summary>
 public virtual void UpdateTimers(){
+	for (timerItemI = timerItems.Count - 1; timerItemI >= 0; timerItemI--) {
+		timerItem = timerItems[timerItemI];
+		timerItem.time -= Time.deltaTime;
+		if (timerItem.time <= 0) {
+			OnTimerItemComplete(timerItem);
+		}
+	}
 }
 	/// <summary>
 	/// 闪光特效
 	/// </summary>
 public virtual void updateFlash(){
+	KPlayer player = KPlayer.Instance;
+	bool none = player.isFlash && ++countFrameToFlash % 10 < 5;
+	if (none != isFlashNone) {
+		isFlashNone = none;
+		player.kPlayerModel.gameObject.SetActive(!none);
+	}
 }
 	
 	/// <summary>
 	/// 检查技能损失
 	/// </summary>
 public virtual void CheckSkillLose(){
+	bonusTimeLose = skillEffects.TryGetValue(SkillEffectName.MiniGame_BonusTime, out timerItemSkillEffect) ? timerItemSkillEffect.time : 0;
+	RemoveAllSkillEffect();
+	RemoveAllParticle();
 }
 	
 	/// <summary>
 	/// 增加距离
 	/// </summary>
 public virtual void AddDis(float deltaDis){
+	moveDistence += deltaDis;
+	KGameUI.Instance.kScoreController.kScore.distance = moveDistence;
 }
 	
 	/// <summary>
@@ -465,6 +648,8 @@ public virtual void AddDis(float deltaDis){
 	public float playerSkillCoolingTime = 0;
 	
 	private void OnBigToNormal(){
+		KPlayer.Instance.SetScale(1);
+		KPlayer.Instance.isBigger = false;
 	}
 	
 	public virtual void OnScreenTouch(Vector2 screenPoint){
@@ -473,5 +658,14 @@ public virtual void AddDis(float deltaDis){
 public virtual void FixedUpdate(){
 }
 public virtual void Update(){
+	if (!isInGame) {
+		return;
+	}
+	KPlayer player = KPlayer.Instance;
+	UpdateCheckPoint();
+	ReduceHP(player);
+	hpToSpeed(player);
+	UpdateTimers();
+	updateFlash();
 }
 }

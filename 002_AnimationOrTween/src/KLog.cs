@@ -8,7 +8,15 @@ public static class KLog {
     public static StringBuilder _logStringBuilder = null;
 
     public static void Clear(){
+        _logStringBuilder = new StringBuilder();
+    }
 
+    // every message also goes to the log buffer that Save writes out
+    static void Append(object message) {
+        if (_logStringBuilder == null) {
+            _logStringBuilder = new StringBuilder();
+        }
+        _logStringBuilder.AppendLine(message == null ? "Null" : message.ToString());
     }
 
     #region Debug
@@ -20,6 +28,7 @@ public static class KLog {
     public static void LogError(object message)
     {
         UnityEngine.Debug.LogError(message);
+        Append(message);
     }
 
     /// <summary>
@@ -30,6 +39,7 @@ public static class KLog {
     public static void LogError(object message, UnityEngine.Object context)
     {
         UnityEngine.Debug.LogError(message, context);
+        Append(message);
     }
 
     /// <summary>
@@ -38,6 +48,7 @@ public static class KLog {
     public static void LogWarning(object message)
     {
         UnityEngine.Debug.LogWarning(message);
+        Append(message);
     }
 
     /// <summary>
@@ -46,12 +57,13 @@ public static class KLog {
     public static void LogWarning(object message, UnityEngine.Object context)
     {
         UnityEngine.Debug.LogWarning(message, context);
+        Append(message);
     }
     #endregion
 
     public static void Log(object message) {
         UnityEngine.Debug.Log(message);
-
+        Append(message);
     }
 
     /// <summary>
@@ -61,13 +73,13 @@ public static class KLog {
     /// <param name="target">Target.</param>
     public static void Log(object message, string target) {
         UnityEngine.Debug.Log(message);
-
+        Append(message);
     }
 
     /// <summary>
     /// Save this instance.
     /// </summary>
     public static void Save() {
-
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "KLog.txt"), _logStringBuilder == null ? "" : _logStringBuilder.ToString());
     }
 }

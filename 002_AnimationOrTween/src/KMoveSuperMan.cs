@@ -13,19 +13,35 @@ public class KMoveSuperMan : KIMove{
 	bool activeWay;
 	
 	public KMoveSuperMan(KPlayerController kPlayerController){
-		
+		KPC = kPlayerController;
 	}
 	
 public override void SetEnable(bool enable)
 {
-		
+	KInputManager2 input = Listen(enable, Ctrl);
+	if (input != null)
+		input.onMove -= OnInputEvent2;
+	if (input != null && enable)
+		input.onMove += OnInputEvent2;
+	offset = 0;
+	KPC.isOnGround = false;
+	if (enable)
+		PlayAnimation(KPlayerModel.AnimatorState.SuperMan);
 }
 	
+	/// <summary>
+	/// A drag moves the player off the lane by up to half a way (a screen width is three ways).
+	/// </summary>
 	void OnInputEvent2(float moveDis){
+		offset = Mathf.Clamp(offset + moveDis * 3 * WAY_WIDTH, -WAY_WIDTH / 2, WAY_WIDTH / 2);
 	}
 	
 public override void FixedUpdate (){
+	KPC.ySpeed = 0;
+	KPC.Move();
 }
 public override void Update(){
+	baseX = realPos;
+	KIMove.offset = Mathf.MoveTowards(KIMove.offset, baseX + offset, KPC.changeWaySpeed * Time.deltaTime);
 }
 }

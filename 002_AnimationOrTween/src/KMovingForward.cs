@@ -28,23 +28,52 @@ public class KMovingForward : MonoBehaviour
 
     void OnEnable()
     {
+        this._timePassed = 0;
+        if (this.soundToPlay != null)
+        {
+            KAudio.PlayEffect(this.soundToPlay, false);
+        }
     }
 
     void OnDisable()
     {
+        this._timePassed = 0;
     }
 
     // Update is called once per frame
     void Update()
     {
+        this._timePassed += Time.deltaTime;
+        if (this._timePassed >= this.destroyTime)
+        {
+            this.Despawn();
+        }
     }
 	
 	void FixedUpdate () {
+		float step = (this.velocity + this.velocityOffset) * Time.deltaTime;
+		Vector3 p = this.transform.position;
+		if (Physics.Raycast(p, Vector3.right, out raycaseHit, step, maskTerr | maskTerrHidden)) {
+			KItemObstacle obstacle = raycaseHit.collider.GetComponent<KItemObstacle>();
+			if (obstacle != null) {
+				this.hitAnObstacle(obstacle);
+				return;
+			}
+		}
+		p.x += step;
+		if (this.baseGround && Physics.Raycast(p + Vector3.up * 2f, Vector3.down, out raycaseHit, Mathf.Infinity, maskTerr)) {
+			p.y = raycaseHit.point.y + this.offsetGround;
+		}
+		this.transform.position = p;
 	}
 	
 	public void Despawn () {
+		KSpawnPool.Despawn(this.gameObject);
 	}
 	
+	// The projectile and the obstacle it hits both leave the scene.
 	void hitAnObstacle(KItemObstacle obstacle) {
+		KSpawnPool.Despawn(obstacle.gameObject);
+		this.Despawn();
 	}
 }

@@ -26,6 +26,7 @@ public class KNetPacket
     public const string gameIDKey = "game_id";
 
 	public const string propIDKey = "prop_id";
+    public const string petIDKey = "pet_id";
     public const string awardsKey = "awards";
     public const string numberKey = "num";
     public const string statusKey = "status";
@@ -34,6 +35,11 @@ public class KNetPacket
 
     private static Dictionary<int, string> _errorTable = new Dictionary<int, string>(){
         {-1, "网络异常，请检查网络连接后重试。"},
+        {-2, "账号或密码错误。"},
+        {-3, "金币或宝石不足。"},
+        {-4, "未知的请求。"},
+        {-5, "账号已存在。"},
+        {-6, "无法完成该操作。"},
     };
 
     public enum ErrorCode : int
@@ -47,6 +53,9 @@ public class KNetPacket
     private Action<int, string> _callback;
 
     public Hashtable _dataTable;
+
+    // 请求码，KNetProcessor 发包时读取
+    public int _netType;
 
 	public KNetPacket(){}
     
@@ -161,6 +170,11 @@ public class KNetPacket
         }
     }
 
+	public void Callback(Action<int, string> callback)
+    {
+        this._callback = callback;
+    }
+
 	public void Callback(int code, string message)
     {
         if (this._callback != null)
@@ -190,7 +204,15 @@ public class KNetPacket
     /// 根据 errCode 处理错误
     /// </summary>
     public virtual void HandlingError(object error)
-    {}
+    {
+        // 登录失效：重新登录后重发
+        KUser.Login((code, message) => {
+            if (code == (int)ErrorCode.None)
+                KNetProcessor.Instance.AddCommand(this);
+            else
+                this.Callback(code, message);
+        });
+    }
 
     /// <summary>
     /// 重发上次发送中断的包

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-using Message;
 
 
 public class KNetProcessor : MonoBehaviour 
@@ -37,6 +36,11 @@ public class KNetProcessor : MonoBehaviour
 	private List<KNetPacket> _netCommands;
 
     private List<KNetPacket> _sendCommands;
+
+    public bool netIsConnected
+    {
+        get { return this._netStatus != NetStatus.DISCONNECTED; }
+    }
     
     private void SetWaitStatus()
     {
@@ -108,7 +112,7 @@ public class KNetProcessor : MonoBehaviour
         
         ChannelManager.channelManager.ReportChannelEvent(ChannelManager.customEventKey.request_server, customData);
 
-        this.SendPostPacket(json1);
+        this.SendPacket(json1);
     }
 
     private void ResendPacket()
@@ -167,8 +171,9 @@ public class KNetProcessor : MonoBehaviour
         {
             case NetStatus.WAIT:
                 // 心跳
-                if (this._scheduleRun)
+                if (this._scheduleRun && this._netCommands.Count == 0 && Time.time - this._beginWaitingTime > Constant.HEARTBEAT)
                 {
+                    this._sendCommand = null;
                     this.SendPacket(KJson.Serialize(new Hashtable{
 							{KNetPacket.codeKey, "0"},
 							{KProtocol.numKey, "10001"},
@@ -181,9 +186,9 @@ public class KNetProcessor : MonoBehaviour
 					this._netCommands.Remove(this._sendCommand);
 					
 					//上报日志
-					KLog.Log("KNetprocessor: " + this._sendCommand._dataTable.ToString() + "   ");
+					KLog.Log("KNetprocessor: " + KJson.Serialize(this._sendCommand._dataTable) + "   ");
                     
-                    this.SendPacket(this._sendCommand._dataTable.ToString());
+                    this.SendPostCommand(this._sendCommand);
                 }
                 break;
             case NetStatus.SEND:
@@ -208,13 +213,19 @@ public class KNetProcessor : MonoBehaviour
                 break;
 
             case NetStatus.RESEND:
-                this.ResendPacket();
+                this.ResendPostPacket();
                 break;
 
             case NetStatus.DISCONNECTED:
                 // 并发2个以上发包，中途要转网络，否则不要调用此接口
                 // 重发当前包，将剩余包插在此包之后
                 // 不需要关闭窗口，因为可能是断网 或 api问题（域名都解析不了）
+                if (this._sendCommand == null)
+                {
+                    SetWaitStatus();
+                    break;
+                }
+                this._sendCommand.receiveError = null;
                 this._sendCommands.Add(this._sendCommand);
 				
 				KLog.Log("DISCONNECTED");

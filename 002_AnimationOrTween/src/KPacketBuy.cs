@@ -28,6 +28,7 @@ public class KPacketBuy : KNetPacket
     public KPacketBuy(BuyType buyType, Action<int, string> callback) : base(callback)
     {
         this._buyType = buyType;
+        this._netType = (int)buyType;
 		this._dataTable = new Hashtable();
     }
 

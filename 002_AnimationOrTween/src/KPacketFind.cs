@@ -34,6 +34,7 @@ public class KPacketFind : KNetPacket
     public KPacketFind(FindType findType, Action<int, string> callback) : base(callback)
     {
         this._findType = findType;
+        this._netType = (int)findType;
 		this._dataTable = new Hashtable();
     }
 

@@ -20,6 +20,7 @@ public class KPacketGame : KNetPacket
     public KPacketGame(GameType gameType, Action<int, string> callback) : base(callback)
     {
         this._gameType = gameType;
+        this._netType = (int)gameType;
 		this._dataTable = new Hashtable();
     }
 
@@ -50,7 +51,7 @@ public class KPacketGame : KNetPacket
                 this._dataTable[gameScoreKey] = KGameUI.Instance.kScoreController.kScore.score;
                 this._dataTable[gameExpKey] = KPointManager.point.gameExp;
                 this._dataTable[distKey] = (int)KGameUI.Instance.kScoreController.kScore.distance;
-                this._dataTable[statusKey] = KPlayer.Main.controller.dyingByPlayer ? 2 : 0;
+                this._dataTable[statusKey] = KPlayer.Instance.kPlayerController.dyingByPlayer ? 2 : 0;
                 break;
         }
     }

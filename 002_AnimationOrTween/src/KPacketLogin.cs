@@ -4,7 +4,6 @@ using System.Collections;
 using System.Text;
 
 using UnityEngine;
-using Message;
 
 
 public partial class KPacketLogin : KNetPacket
@@ -14,6 +13,7 @@ public partial class KPacketLogin : KNetPacket
         Login = 10000,
         Register = 10001,
         SinaBind = 10002,
+        Logout = 10003,
     }
 
     public const string accIsBindKey = "is_bind";
@@ -26,6 +26,7 @@ public partial class KPacketLogin : KNetPacket
     public KPacketLogin(LoginType loginType, Action<int, string> callback) : base(callback)
     {
         this._loginType = loginType;
+        this._netType = (int)loginType;
 		this._dataTable = new Hashtable();
     }
 

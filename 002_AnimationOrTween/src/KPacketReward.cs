@@ -19,6 +19,7 @@ public class KPacketReward : KNetPacket
     public KPacketReward(RewardType rewardType, Action<int, string> callback) : base(callback)
     {
         this._rewardType = rewardType;
+        this._netType = (int)rewardType;
 		this._dataTable = new Hashtable();
     }
 

@@ -17,6 +17,7 @@ public class KPacketSelect : KNetPacket
     public KPacketSelect(SelectType selectType, Action<int, string> callback) : base(callback)
     {
         this._selectType = selectType;
+        this._netType = (int)selectType;
 		this._dataTable = new Hashtable();
     }
 

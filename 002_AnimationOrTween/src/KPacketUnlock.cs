@@ -15,6 +15,7 @@ public class KPacketUnlock : KNetPacket
     public KPacketUnlock(UnlockType unlockType, Action<int, string> callback) : base(callback)
     {
         this._unlockType = unlockType;
+        this._netType = (int)unlockType;
 		this._dataTable = new Hashtable();
     }
 

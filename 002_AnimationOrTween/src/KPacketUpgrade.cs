@@ -21,6 +21,7 @@ public class KPacketUpgrade : KNetPacket
     public KPacketUpgrade(UpgradeType upgradeType, Action<int, string> callback) : base(callback)
     {
         this._upgradeType = upgradeType;
+        this._netType = (int)upgradeType;
 		this._dataTable = new Hashtable();
     }
 

@@ -58,6 +58,7 @@ public class KPet : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		kPetModel = GetComponentInChildren<KPetModel>();
 		playerPath = new float[KPlayer.PLAYER_PATH + 10];
 		pathCount = 0;
 	}
@@ -83,7 +84,7 @@ public class KPet : MonoBehaviour
 		if (name.Equals(FXType.run_rushmode.ToString()) || name.Equals(FXType.run_super.ToString()))
 		{
 			kFx = gameO.GetComponent<KFx>();
-			kFx.particle.startColor = KPlayer.Main.model.material.color;
+			kFx.particle.startColor = KPlayer.Instance.kPlayerModel.material.color;
 		}
 		else
 		{
@@ -91,7 +92,7 @@ public class KPet : MonoBehaviour
 		}
 
 		kFx.enabled = true;
-		kFx.particle.playbackSpeed = KPlayer.Main.model.animation[KPlayer.Main.model.ANIMATION_PRE + "Run"].speed;
+		kFx.particle.playbackSpeed = KPlayer.Instance.kPlayerModel.animation[KPlayer.Instance.kPlayerModel.ANIMATION_PRE + "Run"].speed;
 		kFx.particle.Play();
 
 		kFxs.Add(name, kFx);
@@ -128,19 +129,19 @@ public class KPet : MonoBehaviour
 		{
 			if (Time.deltaTime > 0) 
 			{
-				if (!KPlayer.Main.hasCloth) 
+				if (!KPlayer.Instance.hasCloth) 
 				{
 					if(petName.Equals("Dog"))
 					{
 						playerPath[pathWriteIndex] = kPlayer.transform.position.y;
-						kPetModelPrefab.transform.position = new Vector3(kPlayer.transform.position.x-1.5f, kPlayer.model.center.y + (kPlayer.transform.position.y - playerPath[pathReadIndex]), 0);
+						kPetModelPrefab.transform.position = new Vector3(kPlayer.transform.position.x-1.5f, kPlayer.kPlayerModel.center.y - (kPlayer.transform.position.y - playerPath[pathReadIndex]), 0);
 						pathWriteIndex = (pathWriteIndex + 1) % (KPlayer.PLAYER_PATH + 10);
-						pathReadIndex = pathWriteIndex;
+						pathReadIndex = (pathWriteIndex + 10) % (KPlayer.PLAYER_PATH + 10);
 						pathCount++;
 					}
 					else
 					{
-						kPetModelPrefab.transform.position = new Vector3(kPlayer.transform.position.x-1.5f, kPlayer.model.center.y, 0);
+						kPetModelPrefab.transform.position = new Vector3(kPlayer.transform.position.x-1.5f, kPlayer.kPlayerModel.center.y, 0);
 					}
 					if(pathCount >= 30)
 					{
@@ -148,18 +149,18 @@ public class KPet : MonoBehaviour
 					}
 				}
 
-				if (kPlayer.model.outlineColor == KConstant.EMPTY_COLOR) 
+				if (kPlayer.kPlayerModel.outlineColor == KConstant.EMPTY_COLOR) 
 				{
-					kPetModelPrefab.material.color = kPlayer.model.material.color;
+					kPetModelPrefab.material.color = kPlayer.kPlayerModel.material.color;
 				}
 				else 
 				{
 					kPetModelPrefab.material.color = Color.clear;
 				}
 
-				kPetModel.back.localScale = new Vector3(1 / kPlayer.model.transform.localScale.x, 1 / kPlayer.model.transform.localScale.y, 1 / kPlayer.model.transform.localScale.z);
+				kPetModel.back.localScale = new Vector3(1 / kPlayer.kPlayerModel.transform.localScale.x, 1 / kPlayer.kPlayerModel.transform.localScale.y, 1 / kPlayer.kPlayerModel.transform.localScale.z);
 
-				kPetModelPrefab.outlineColor = kPlayer.model.outlineColor;
+				kPetModelPrefab.outlineColor = kPlayer.kPlayerModel.outlineColor;
 			}
 		}
 	}

@@ -14,8 +14,17 @@ public class KPetManager : MonoBehaviour
 		_petParamsDictionary = new Dictionary<string, PetParams>();
 	}
 	
+	/// <summary>
+	/// Gives the pet its loaded stats, skill shot and model.
+	/// </summary>
 	public void fillPetSkill(KPet kPet)
 	{
+		PetParams petParams = _petParamsDictionary[kPet.petName];
+		kPet.petPro = petParams.petPrefab.petPro;
+		kPet.comboScore = kPet.petPro.comboScore;
+		kPet.lessScore = kPet.petPro.lessScore;
+		kPet.skillShootPrefab = petParams.petPrefab.skillShootPrefab;
+		kPet.kPetModelPrefab = petParams.petModel;
 	}
 	
 	void LoadAll()
@@ -44,9 +53,13 @@ public class KPetManager : MonoBehaviour
 			}
 			else
 			{
+				if(!_petParamsDictionary.ContainsKey(strs[0]) && t.GetComponent<KPet>() != null)
+					_petParamsDictionary.Add(strs[0], new PetParams{petPrefab = t.GetComponent<KPet>()});
 				if(!_petParamsDictionary.ContainsKey(strs[0])) continue;
 				petParams = _petParamsDictionary[strs[0]];
 			}
+			if(strs[0].Equals("p"))
+				petParams.petPrefab.skillShootPrefab = t.gameObject;
 		}
 	}
 	

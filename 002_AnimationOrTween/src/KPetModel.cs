@@ -97,6 +97,10 @@ public class KPetModel : MonoBehaviour
 	public Animator animator;
 	[HideInInspector]
 	public Transform back;
+	public Transform skeleton;
+	public Material material;
+	[HideInInspector]
+	public Color outlineColor;
 	
 	
 	//宠物动画状态机
@@ -115,6 +119,8 @@ public class KPetModel : MonoBehaviour
 	void Awake()
 	{
 		timestamp = Time.time;
+		animator = GetComponentInChildren<Animator>();
+		back = transform;
 	}
 	
 	void SkillUpdate()

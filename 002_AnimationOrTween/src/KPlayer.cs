@@ -7,6 +7,12 @@ public class KPlayer : MonoBehaviour
 	public float radius = 0.5f;
 	[HideInInspector]
 	public static KPlayer Instance;
+	/// <summary>
+	/// How many frames the dog pet trails the player's height.
+	/// </summary>
+	public const int PLAYER_PATH = 8;
+	[HideInInspector]
+	public bool hasCloth;
 	
 	[HideInInspector]
 	public int skillUseCount;
@@ -121,6 +127,13 @@ public class KPlayer : MonoBehaviour
 	
 	protected virtual void Awake()
 	{
+		Instance = this;
+		kPlayerController = GetComponent<KPlayerController>();
+		kPlayerModel = GetComponentInChildren<KPlayerModel>();
+		boxCollider = GetComponent<BoxCollider>();
+		kPet = GetComponentInChildren<KPet>();
+		_radius = radius;
+		_boxColliderSizeY = boxCollider.size.y;
 	}
 	
 	private Hashtable modules = new Hashtable();
@@ -134,6 +147,16 @@ public class KPlayer : MonoBehaviour
 	/// </summary>
 	public void PlayFX(string name)
 	{
+		StopFX(name);
+		if (!kFxPrefabs.ContainsKey(name))
+		{
+			kFxPrefab = Resources.Load("KPlayerAssets/FX/F_" + name, typeof(GameObject)) as GameObject;
+			kFxPrefabs.Add(name, kFxPrefab);
+		}
+		gameO = TransformUtils.Instantiate(kPlayerModel.transform, (GameObject)kFxPrefabs[name]);
+		kFx = gameO.GetComponentInChildren<KFx>();
+		kFx.particle.Play();
+		kFxs.Add(name, kFx);
 	}
 	
 	/// <summary>
@@ -141,9 +164,22 @@ public class KPlayer : MonoBehaviour
 	/// </summary>
 	public void StopFX(string name)
 	{
+		if (kFxs.ContainsKey(name))
+		{
+			((KFx)kFxs[name]).particle.Stop();
+			((KFx)kFxs[name]).particle.Clear();
+			Destroy(((KFx)kFxs[name]).gameObject);
+			kFxs.Remove(name);
+		}
 	}
 	
+	/// <summary>
+	/// Shows or hides a part of the model, found under its slot (third letter of the name).
+	/// </summary>
 	public void SetModule(string name, bool active){
+		if (!modules.ContainsKey(name))
+			modules.Add(name, kPlayerModel.transform.Find(name.Substring(2, 1) + "/" + name).gameObject);
+		((GameObject)modules[name]).SetActive(active);
 	}
 	
 	bool _runFxVisible;
@@ -152,6 +188,8 @@ public class KPlayer : MonoBehaviour
 	{
 		set
 		{
+			_isRolling = value;
+			runFxVisible = _runFxVisible;
 		}
 	}
 	
@@ -159,6 +197,9 @@ public class KPlayer : MonoBehaviour
 	{
 		set
 		{
+			_isRuning = value;
+			kPlayerModel.runSound(value);
+			runFxVisible = _runFxVisible;
 		}
 	}
 	
@@ -174,19 +215,40 @@ public class KPlayer : MonoBehaviour
 		kPlayerModel.PlayAnimation(playerState, force, type);
 	}
 	
+	/// <summary>
+	/// Swaps the player's lasting effect for the one named (none when empty).
+	/// </summary>
 	public void SetPlayerFx(string state)
 	{	
+		if (curFxName != null)
+			StopFX(curFxName);
+		curFxName = string.IsNullOrEmpty(state) ? null : state;
+		if (curFxName != null)
+			PlayFX(curFxName);
 	}
 	
 	public void SetScale(float scale)
 	{
+		this.scale = scale;
+		kPlayerModel.transform.localScale = Vector3.one * scale;
+		radius = _radius * scale;
+		Vector3 size = boxCollider.size;
+		boxCollider.size = new Vector3(size.x, _boxColliderSizeY * scale, size.z);
 	}
 	
+	/// <summary>
+	/// The run effect shows while running and not rolling.
+	/// </summary>
 	public bool runFxVisible
 	{
 		set
 		{
-			
+			_runFxVisible = value;
+			string run = FXType.run.ToString();
+			if (!value || !_isRuning || _isRolling)
+				StopFX(run);
+			else if (!kFxs.ContainsKey(run))
+				PlayFX(run);
 		}
 	}
 	
@@ -254,6 +316,8 @@ public class KPlayer : MonoBehaviour
 	}
 	
 	public void SetPause(bool pause){
+		kPlayerController.pauseAll = pause;
+		kPlayerModel.SetPause(pause);
 	}
 	
 	/// <summary>

@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 角色控制器
 /// </summary>
+[RequireComponent(typeof(KInputManager2))]
 public partial class KPlayerController : kMoveController
 {
 	public GameObject testDir;
@@ -78,19 +79,51 @@ public partial class KPlayerController : kMoveController
 
 	private float shadowDisY;
 	
+	/// <summary>
+	/// 玩家自己造成的死亡
+	/// </summary>
+	[HideInInspector]
+	public bool dyingByPlayer;
+	
 	public void Awake()
 	{
+		kPlayer = GetComponent<KPlayer>();
+		boxCollider = GetComponent<BoxCollider>();
+		kMoveRun = new KMoveRun(this);
+		kMoveSlider = new KMoveSlider(this);
+		kMoveFly = new KMoveFly(this);
+		kMoveSuperMan = new KMoveSuperMan(this);
+		kMoveRope = new KMoveRope(this);
+		kMoveSkid = new KMoveSkid(this);
 	}	
 	
 	public void Start(){
+		if (shadowPrefab == null)
+			return;
+		shadow = ((GameObject)Instantiate(shadowPrefab)).transform;
+		shadowDisY = shadowPrefab.transform.position.y;
 	}
 	
 	public void OnDisable()
 	{
+		if (kIMove != null)
+			kIMove.SetEnable(false);
 	}
 	
 	public void SpringJump(float startSpeed)
 	{
+		if (kIMove == kMoveRun)
+			kMoveRun.Jump(startSpeed);
+		else
+			ySpeed = startSpeed;
+	}
+	
+	/// <summary>
+	/// 跳到height高所需的起跳速度
+	/// </summary>
+	public float GetJumpMaxSpeed(float height, float gravity)
+	{
+		return Mathf.Sqrt(2 * gravity * height);
 	}
 	
 	public void BigJump(float height)
@@ -113,19 +146,53 @@ public partial class KPlayerController : kMoveController
 	
 	public void Revive()
 	{
+		ySpeed = 0;
+		isRolling = false;
+		pauseMove = false;
+		ChangeMoveMode(MoveType.Run, true);
 	}
 	
 	public void ChangeMoveMode( MoveType type, bool force = false)
 	{
+		if (type == moveType && !force)
+			return;
+		if (kIMove != null)
+			kIMove.SetEnable(false);
+		// KPlayer may be added after this controller
+		kPlayer = GetComponent<KPlayer>();
+		moveType = type;
+		switch (type)
+		{
+		case MoveType.Run: kIMove = kMoveRun; break;
+		case MoveType.Slider: kIMove = kMoveSlider; break;
+		case MoveType.Fly: kIMove = kMoveFly; break;
+		case MoveType.SuperMan: kIMove = kMoveSuperMan; break;
+		case MoveType.Rope: kIMove = kMoveRope; break;
+		case MoveType.Skid: kIMove = kMoveSkid; break;
+		default: kIMove = null; break;
+		}
+		if (kIMove != null)
+			kIMove.SetEnable(true);
 	}
 	
 	public override void NextTrack()
 	{
+		base.NextTrack();
+		if (kIMove != null)
+			kIMove.CalculateWay();
 	}
 	
 public override void FixedUpdate(){
+	if (!pauseAll && !pauseMove && kIMove != null)
+		kIMove.FixedUpdate();
 }
 public override void Update(){
+	if (pauseAll || pauseMove || kIMove == null)
+		return;
+	base.Update();
+	kIMove.Update();
+	if (shadow != null)
+		shadow.position = new Vector3(transform.position.x, yPoint + shadowDisY, transform.position.z);
 }
 	
 	

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -15,22 +16,52 @@ public class KPlayerManager : MonoBehaviour{
 		public KPlayerModel playerModel;
 	}
 	
+	/// <summary>
+	/// Gives the player its loaded stats and model.
+	/// </summary>
 	public void fillPlayerSkill(KPlayer player){
+		PlayerParams playerParams = _playerParamsDictionary[player.playerName];
+		KCharacterPropertyItem pro = player.playerPro = playerParams.playerPrefab.playerPro;
+		player.hpMax = player.hpCur = pro.hp;
+		player.hpHitLossRatio = pro.hpHitLossRatio;
+		player.hpLossPerSecond = pro.hpLossPerSecond;
+		player.bounsTime = pro.bounsTime;
+		player.speedUpDuration = pro.speedUpDuration;
+		player.moveSpeed = pro.moveSpeed;
+		player.power = pro.power;
+		player.playerModelPrefab = playerParams.playerModel;
 	}
 	
 	void LoadAll(){
+		LoadAtPath("KPlayerAssets/Player");
+		
+		LoadModels("KPlayerAssets/PlayerModel");
 	}
 	
 	void LoadAtPath(string path){
+		foreach(KPlayer player in (Resources.Load(path, typeof(GameObject)) as GameObject).GetComponentsInChildren<KPlayer>())
+		{
+			if(!_playerParamsDictionary.ContainsKey(player.playerName))
+				_playerParamsDictionary.Add(player.playerName, new PlayerParams{playerPrefab = player});
+		}
 	}
 	
 	void LoadModels(string path){
+		foreach(FileInfo file in new DirectoryInfo(Application.dataPath + "/Resources/" + path).GetFiles("*.prefab"))
+		{
+			GameObject prefab = Resources.Load(path + "/" + file.Name.Split('.')[0], typeof(GameObject)) as GameObject;
+			KPlayerModel model = prefab.GetComponent<KPlayerModel>();
+			if(model != null && _playerParamsDictionary.ContainsKey(model.playerName))
+				_playerParamsDictionary[model.playerName].playerModel = model;
+		}
 	}
 	
 	void Awake(){
+		Instance = this;
 	}
 	
 	// Use this for initialization
 	void Start (){
+		LoadAll();
 	}
 }

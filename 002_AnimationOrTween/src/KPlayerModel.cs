@@ -101,6 +101,21 @@ public class KPlayerModel : MonoBehaviour
 	public Transform rightFoot;
 	[HideInInspector]
 	public bool isPause;
+	[HideInInspector]
+	public Animation animation;
+	public Material material;
+	[HideInInspector]
+	public Color outlineColor;
+	
+	public string ANIMATION_PRE
+	{
+		get { return playerName + "_"; }
+	}
+	
+	public Vector3 center
+	{
+		get { return (bip != null ? bip : transform).position; }
+	}
 	
 	private float lastAnimatorSpeed;
 	private bool isRunSoundFx;
@@ -117,35 +132,191 @@ public class KPlayerModel : MonoBehaviour
 	{
 		set
 		{
+			_suitNumber = value;
+			if (_suitGameObj != null)
+				DestroyImmediate(_suitGameObj);
+			_suitGameObj = Instantiate(clothesModels[value]) as GameObject;
+			_suitGameObj.transform.parent = transform;
+			_suitGameObj.transform.localPosition = Vector3.zero;
+			FindParts();
+			PlayAnimation(curAnimationState, true);
 		}
 	}
 	
 	private void Awake()
 	{
+		baseState = Animator.StringToHash("Base Layer.Base");
+		runState = Animator.StringToHash("Base Layer.Run_Mode.Run");
+		sliderState = Animator.StringToHash("Base Layer.Slider_Mode.Slider");
+		superManState = Animator.StringToHash("Base Layer.SuperMan_Mode.SuperMan");
+		failState = Animator.StringToHash("Base Layer.Fail_Mode.Fail");
+		showState = Animator.StringToHash("Show_Layer.Show_Mode.Show");
+		ropeState = Animator.StringToHash("Base Layer.Rope_Mode.Rope");
+		skidState = Animator.StringToHash("Base Layer.Skid_Mode.Skid");
+		runType = Animator.StringToHash("RunType");
+		jumpType = Animator.StringToHash("JumpType");
+		skidJumpType = Animator.StringToHash("SkidJumpType");
+		RUN_MODE = Animator.StringToHash("RunMode");
+		IDLE = Animator.StringToHash("Idle");
+		WALK = Animator.StringToHash("Walk");
+		JUMP = Animator.StringToHash("Jump");
+		JUMP_END = Animator.StringToHash("JumpEnd");
+		ROLL = Animator.StringToHash("Roll");
+		FALL = Animator.StringToHash("Fall");
+		LEFT = Animator.StringToHash("Left");
+		RIGHT = Animator.StringToHash("Right");
+		HIT_LEFT = Animator.StringToHash("HitLeft");
+		HIT_RIGHT = Animator.StringToHash("HitRight");
+		SAY_HELLO = Animator.StringToHash("SayHello");
+		BIGGER = Animator.StringToHash("Bigger");
+		RUN_HAS = Animator.StringToHash("RunHas");
+		REVIVE = Animator.StringToHash("Revive");
+		SLIDER_MODE = Animator.StringToHash("SliderMode");
+		SLIDING = Animator.StringToHash("Sliding");
+		SLIDER_START = Animator.StringToHash("SliderStart");
+		SLIDER_END = Animator.StringToHash("SliderEnd");
+		SUPER_MAN_MODE = Animator.StringToHash("SuperManMode");
+		SUPER_MAN = Animator.StringToHash("SuperMan");
+		SUPER_MAN_LEFT = Animator.StringToHash("SuperManLeft");
+		SUPER_MAN_RIGHT = Animator.StringToHash("SuperManRight");
+		FAIL_MODE = Animator.StringToHash("FailMode");
+		FAILED1 = Animator.StringToHash("Failed1");
+		FAILED2 = Animator.StringToHash("Failed2");
+		FAILED3 = Animator.StringToHash("Failed3");
+		SHOW_MODE = Animator.StringToHash("ShowMode");
+		STAMD = Animator.StringToHash("Stand");
+		MOVE_LEFT = Animator.StringToHash("MoveLeft");
+		MOVE_RIGHT = Animator.StringToHash("MoveRight");
+		SHOW1 = Animator.StringToHash("Show1");
+		SHOW2 = Animator.StringToHash("Show2");
+		SHOW3 = Animator.StringToHash("Show3");
+		ROPE_MODE = Animator.StringToHash("RopeMode");
+		ROPE = Animator.StringToHash("Rope");
+		KICK = Animator.StringToHash("Kick");
+		ROPE_LEFT = Animator.StringToHash("RopeLeft");
+		ROPE_RIGHT = Animator.StringToHash("RopeRight");
+		SKID_MODE = Animator.StringToHash("SkidMode");
+		SKID_RUN = Animator.StringToHash("SkidRun");
+		SKID_LEFT = Animator.StringToHash("SkidLeft");
+		SKID_RIGHT = Animator.StringToHash("SkidRight");
+		SKID_JUMP = Animator.StringToHash("SkidJump");
+		SKID_ROLL = Animator.StringToHash("SkidRoll");
+		animationSpeeds = new Dictionary<AnimatorState, float>();
+		curAnimationState = targetAnimationState = animationMode = AnimatorState.None;
+		FindParts();
+	}
+	
+	/// <summary>
+	/// Finds the animator and bones of the suit worn.
+	/// </summary>
+	void FindParts()
+	{
+		_animatorObj = GetComponentInChildren<Animator>();
+		if (_animatorObj != null && controller != null)
+			_animatorObj.runtimeAnimatorController = controller;
+		animation = GetComponentInChildren<Animation>();
+		foreach (Transform t in GetComponentsInChildren<Transform>())
+		{
+			switch (t.name)
+			{
+			case "bip": bip = t; break;
+			case "handLeft": handLeft = t; break;
+			case "handRight": handRight = t; break;
+			case "rightFoot": rightFoot = t; break;
+			}
+		}
+	}
+	
+	public void PlayAnimation(AnimatorState state, bool force = false, float type = 0)
+	{
+		if (_animatorObj != null && (curAnimationState != state || force))
+		{
+			SetRunType(type);
+			curAnimationState = targetAnimationState = state;
+			_animatorObj.SetInteger(KAnimatorState.ANIMATOR_STATE, (int)state);
+			_animatorObj.SetBool(KAnimatorState.DIRTY, true);
+			UpdateAnimatorSpeed(state);
+		}
 	}
 	
 	public void SetPause(bool pause)
 	{
+		if (isPause == pause)
+			return;
+		isPause = pause;
+		if (pause)
+			lastAnimatorSpeed = _animatorObj.speed;
+		_animatorObj.speed = pause ? 0 : lastAnimatorSpeed;
+		runSound(isRunSoundFx);
 	}
 	
 	public void runSound(bool value)
 	{
+		isRunSoundFx = value;
+		if (movingSoundFx == null && movingSoundFxPrefab != null)
+		{
+			movingSoundFx = Instantiate(movingSoundFxPrefab) as GameObject;
+			movingSoundFx.transform.parent = transform;
+		}
+		if (movingSoundFx != null)
+			movingSoundFx.SetActive(value && !isPause);
 	}
 	
 	public void SetRunType(float type)
 	{
+		_animatorObj.SetFloat(runType, type);
 	}
 	
 	public void SetAnimatorStateSpeed(AnimatorState animatorState, float speed, bool rightNow = true)
 	{
+		animationSpeeds[animatorState] = speed;
+		if (rightNow)
+			UpdateAnimatorSpeed(curAnimationState);
 	}
 	
+	/// <summary>
+	/// The state's own speed, else the one set for All, else 1.
+	/// </summary>
 	protected virtual void UpdateAnimatorSpeed(AnimatorState animatorState)
 	{
+		if (!animationSpeeds.TryGetValue(animatorState, out animationSpeed) && !animationSpeeds.TryGetValue(AnimatorState.All, out animationSpeed))
+			animationSpeed = 1;
+		if (isPause)
+			lastAnimatorSpeed = animationSpeed;
+		else
+			_animatorObj.speed = animationSpeed;
 	}
 	
+	/// <summary>
+	/// Follows the target's mode group (state / 1000) as KPetModel does: inside the group's state
+	/// machine the mode is set; back at the base state after it, or once a state of the run groups
+	/// has played its length, the player runs (Walk) again.
+	/// </summary>
 	protected virtual void Update()
 	{
+		if (isPause || _animatorObj == null || !_animatorObj.GetBool(KAnimatorState.DIRTY))
+			return;
+		animatorStateInfo = _animatorObj.GetCurrentAnimatorStateInfo(0);
+		AnimatorState mode = (AnimatorState)((int)targetAnimationState / 1000 * 1000);
+		int modeState;
+		switch (mode)
+		{
+		case AnimatorState.SliderMode: modeState = sliderState; break;
+		case AnimatorState.SuperManMode: modeState = superManState; break;
+		case AnimatorState.FailMode: modeState = failState; break;
+		case AnimatorState.ShowMode: modeState = showState; break;
+		case AnimatorState.RopeMode: modeState = ropeState; break;
+		case AnimatorState.SkidMode: modeState = skidState; break;
+		default: modeState = runState; break;
+		}
+		if (animatorStateInfo.nameHash == modeState)
+			animationMode = mode;
+		else if (animatorStateInfo.nameHash == baseState && targetAnimationState != AnimatorState.Walk &&
+			(animationMode == mode || (int)targetAnimationState < 2000 && (int)animatorStateInfo.normalizedTime >= 1))
+		{
+			animationMode = AnimatorState.None;
+			PlayAnimation(AnimatorState.Walk);
+		}
 	}
 	
 	/// <summary>

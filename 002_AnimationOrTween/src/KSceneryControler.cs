@@ -20,14 +20,33 @@ public class KSceneryControler : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
+		this._animation = GetComponent<Animation>();
 	}
 	
 	void OnEnable () {
+		this.isMoveAble = false;
+		this.isMoveStart = false;
 	}
 	
 	void FixedUpdate () {
+		if (!this.isMoveAble) {
+			return;
+		}
+		if (!this.isMoveStart) {
+			this.isMoveStart = true;
+			if (this._animation != null) {
+				this._animation.Play(this.animationName);
+			}
+			if (this.shoutSoundFx != null) {
+				this.shoutSoundFx.particle.Play();
+			}
+		}
+		this.transform.position += Vector3.right * (this.moveSpeed * Time.deltaTime);
 	}
 	
 	void Update () {
+		if (!this.isMoveAble && KIGameMode.Instance.moveDistence > this.startDistence) {
+			this.isMoveAble = true;
+		}
 	}
 }

@@ -33,6 +33,10 @@ public class KShopProduct : KShopItem
     private KShopProduct.MoneyType _moneyType;
     public int currentCount
     {
+        get
+        {
+            return this._currentCount;
+        }
         set
         {
             this._currentCount = value;
@@ -62,7 +66,7 @@ public class KShopProduct : KShopItem
             }
             catch (Exception ex)
             {
-                KDebug.LogWarning(ex);
+                KLog.LogWarning(ex);
             }
         }
     }

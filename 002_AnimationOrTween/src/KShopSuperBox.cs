@@ -17,5 +17,7 @@ public class KShopSuperBox : KShopProp
     }
     private void Start()
     {
+        this._maxIndex = this.levelInfos.Length - 1;
+        this.currIndex = 0;
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using Message;
 
 
 public class KUser : MonoBehaviour 
@@ -12,7 +11,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("accID", value);
+            PlayerPrefs.SetInt("accID", value);
         }
     }
 
@@ -24,25 +23,28 @@ public class KUser : MonoBehaviour
     /// <value>The account token.</value>
     public static string accountToken
     {
+        get { return PlayerPrefs.GetString("opToken"); }
         set
 		{
-            KPlayerPrefs.SetString("opToken", value);
+            PlayerPrefs.SetString("opToken", value);
         }
     }
 
     public static string accountName
     {
+        get { return PlayerPrefs.GetString("accName"); }
         set
 		{
-            KPlayerPrefs.SetString("accName", value);
+            PlayerPrefs.SetString("accName", value);
         }
     }
 
     public static string accountPswd
     {
+        get { return PlayerPrefs.GetString("accPwd"); }
         set
 		{
-            KPlayerPrefs.SetString("accPwd", value);
+            PlayerPrefs.SetString("accPwd", value);
         }
     }
 
@@ -50,7 +52,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetString("accDKey", value);
+            PlayerPrefs.SetString("accDKey", value);
         }
     }
 
@@ -58,7 +60,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("accBind", value ? 1 : 0);
+            PlayerPrefs.SetInt("accBind", value ? 1 : 0);
         }
     }
 
@@ -66,7 +68,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("accFirst", value ? 0 : 1);
+            PlayerPrefs.SetInt("accFirst", value ? 0 : 1);
         }
     }
 
@@ -74,15 +76,16 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("accLogined", value ? 1 : 0);
+            PlayerPrefs.SetInt("accLogined", value ? 1 : 0);
         }
     }
 
     public static int gameID
     {
+        get { return PlayerPrefs.GetInt("gameID"); }
         set
 		{
-            KPlayerPrefs.SetInt("gameID", value);
+            PlayerPrefs.SetInt("gameID", value);
         }
     }
 
@@ -90,7 +93,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("gameGuided", value ? 1 : 0);
+            PlayerPrefs.SetInt("gameGuided", value ? 1 : 0);
         }
     }
 
@@ -99,7 +102,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("gameEntered", value ? 1 : 0);
+            PlayerPrefs.SetInt("gameEntered", value ? 1 : 0);
         }
     }
 
@@ -107,12 +110,13 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetString("userNotice", value);
+            PlayerPrefs.SetString("userNotice", value);
         }
     }
 
     public static string selectPet
     {
+        get { return PlayerPrefsManager.GetSelectPet(); }
         set
 		{
 			PlayerPrefsManager.SetSelectPet( value );
@@ -121,17 +125,24 @@ public class KUser : MonoBehaviour
 
     public static string selectPlayer
     {
+        get { return PlayerPrefs.GetString("playerSelectID", "1"); }
         set
 		{
-            KPlayerPrefs.SetString("playerSelectID", value);
+            PlayerPrefs.SetString("playerSelectID", value);
         }
+    }
+
+    public static int lifeTime
+    {
+        get { return PlayerPrefs.GetInt("userLifeTime"); }
+        set { PlayerPrefs.SetInt("userLifeTime", value); }
     }
 
     public static int highScore
     {
         set
 		{
-            KPlayerPrefs.SetInt("userHighScore", value);
+            PlayerPrefs.SetInt("userHighScore", value);
         }
     }
 
@@ -139,7 +150,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("userWeekScore", value);
+            PlayerPrefs.SetInt("userWeekScore", value);
         }
     }
     
@@ -147,7 +158,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetFloat("userLv", value);
+            PlayerPrefs.SetFloat("userLv", value);
         }
     }
     
@@ -155,7 +166,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-			KPlayerPrefs.SetInt("userExp", value);
+			PlayerPrefs.SetInt("userExp", value);
         }
     }
     
@@ -163,7 +174,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("userGameLife", value);
+            PlayerPrefs.SetInt("userGameLife", value);
         }
     }
 
@@ -171,7 +182,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("userRanking", value);
+            PlayerPrefs.SetInt("userRanking", value);
         }
     }
 
@@ -179,7 +190,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("reliveCount", value);
+            PlayerPrefs.SetInt("reliveCount", value);
         }
     }
 
@@ -187,7 +198,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("HasNewAchivement", value ? 1 : 0);
+            PlayerPrefs.SetInt("HasNewAchivement", value ? 1 : 0);
         }
     }
 
@@ -195,7 +206,7 @@ public class KUser : MonoBehaviour
     {
         set
 		{
-            KPlayerPrefs.SetInt("hasNewDaily", value ? 1 : 0);
+            PlayerPrefs.SetInt("hasNewDaily", value ? 1 : 0);
         }
     }
 
@@ -245,6 +256,7 @@ public class KUser : MonoBehaviour
             isLoging = true;
 			
 			if(accName == "" || accPw == ""){
+				isLoging = false;
 				KUser.Register(accName, accPw, (code, message) => {
 					if (code == (int)KNetPacket.ErrorCode.None)
             		{
@@ -258,12 +270,12 @@ public class KUser : MonoBehaviour
 						UMengProcessor.ReportClick(ChannelManager.customEventKey.fg_datieyuming, null);
 						
 		                KPointManager.point.getValue((Hashtable)reward);
-		                Debug.Log("gem:"+reward[Message.KPacket.gemKey].ToString()+" "+"coin: "+reward[Message.KPacket.coinKey].ToString());
+		                Debug.Log("gem:"+reward[KNetPacket.gemKey].ToString()+" "+"coin: "+reward[KNetPacket.coinKey].ToString());
 						
-	                    if (reward[Message.KPacket.gemKey].ToString() != "0")
-	                        UMengProcessor.ReportClick(ChannelManager.customEventKey.first_get_gem, reward[Message.KPacket.gemKey].ToString());
-	                    if (reward[Message.KPacket.coinKey].ToString() != "0")
-	                        UMengProcessor.ReportClick(ChannelManager.customEventKey.first_get_coin, reward[Message.KPacket.coinKey].ToString());
+	                    if (reward[KNetPacket.gemKey].ToString() != "0")
+	                        UMengProcessor.ReportClick(ChannelManager.customEventKey.first_get_gem, reward[KNetPacket.gemKey].ToString());
+	                    if (reward[KNetPacket.coinKey].ToString() != "0")
+	                        UMengProcessor.ReportClick(ChannelManager.customEventKey.first_get_coin, reward[KNetPacket.coinKey].ToString());
 	                    if (reward["diamond"].ToString() != "0")
 	                        UMengProcessor.ReportClick(ChannelManager.customEventKey.first_get_diamond, reward["diamond"].ToString());
 					}
@@ -272,6 +284,7 @@ public class KUser : MonoBehaviour
 						isLoging = false;
 					}
 						KLoadingView.instance.HideLoading();
+						callback(code, message);
 				});
 			}
 			else
@@ -315,8 +328,8 @@ public class KUser : MonoBehaviour
     public static void LogOut(System.Action<int, string> callback)
     {
         KUser.accountLogin = false;
-        KPlayerPrefs.DeleteKey("op_token");
-        KPlayerPrefs.DeleteKey("cityInfoGeted");
+        PlayerPrefs.DeleteKey("op_token");
+        PlayerPrefs.DeleteKey("cityInfoGeted");
 
         var packet = KProtocol.logout;
         packet.GenerateData();
@@ -342,6 +355,7 @@ public class KUser : MonoBehaviour
                 
                 if (code == (int)KNetPacket.ErrorCode.None)
                 {
+                    isLoging = false;
                     KUser.Login(callback);
                 }
                 else
@@ -365,6 +379,7 @@ public class KUser : MonoBehaviour
         });
         
         packet.Init(id, count);
+        packet.GenerateData();
         KNetProcessor.Instance.AddCommand(packet);
     }
     
@@ -375,6 +390,7 @@ public class KUser : MonoBehaviour
             callback(code, message);
         });
         
+        packet.GenerateData();
         KNetProcessor.Instance.AddCommand(packet);
     }
 
@@ -428,12 +444,13 @@ public class KUser : MonoBehaviour
                 
                 KLoadingView.instance.HideLoading();
                 
-                KPlayerPrefs.DeleteKey("op_token");
-                KPlayerPrefs.Save();
+                PlayerPrefs.DeleteKey("op_token");
+                PlayerPrefs.Save();
                 isGameEntering = false;
                 callback(code, message);
             });
             
+            packet.GenerateData();
             KNetProcessor.Instance.AddCommand(packet);
         }
     }
@@ -446,6 +463,7 @@ public class KUser : MonoBehaviour
                 KLoadingView.instance.HideLoading();
                 callback(code, message);
             });
+            packet.GenerateData();
             KNetProcessor.Instance.AddCommand(packet);
         }
     }
@@ -458,6 +476,7 @@ public class KUser : MonoBehaviour
         });
         
         packet.Init(id);
+        packet.GenerateData();
         KNetProcessor.Instance.AddCommand(packet);
     }
     
@@ -469,6 +488,7 @@ public class KUser : MonoBehaviour
         });
         
         packet.Init(id);
+        packet.GenerateData();
         KNetProcessor.Instance.AddCommand(packet);
     }
     
@@ -480,6 +500,7 @@ public class KUser : MonoBehaviour
         });
         
         packet.Init(id);
+        packet.GenerateData();
         KNetProcessor.Instance.AddCommand(packet);
     }
 }

@@ -19,6 +19,7 @@ public class KgiftBagWidget : KNGUIWidget
 
     public void Open(int index)
     {
+        _productNum = index;
         AddCheckClickEvent("Button_buy", buyGift);
         AddCheckClickEvent("close", ClickClose);
     }

@@ -19,6 +19,7 @@ public class KopenEggWidget : KNGUIWidget
 
     void Start()
     {
+        Instance = this;
     }
 
     void Update()
@@ -58,7 +59,7 @@ public class KopenEggWidget : KNGUIWidget
                     role.data = new kRoleGold();
                     pk.roles.Add(role);
                     KGameCenter.instance.sendPacket(pk);
-                    KGameLog.Log("^^^^^^^^^^^^^^^开启高达宝物-1^^^^^^^^^^^^^^^^");
+                    KLog.Log("^^^^^^^^^^^^^^^开启高达宝物-1^^^^^^^^^^^^^^^^");
                 }
                 else
                 {
@@ -72,7 +73,7 @@ public class KopenEggWidget : KNGUIWidget
     public void Open(int index)
     {
         CheckState();
-        KSoundManager.Instance.playBgSound("Activity_view");
+        KBGMPlayManager.Instance.PlayVoiceByString("Activity_view");
         _showFx = transform.FindChild("Base/fx_baoxiang_kai").gameObject;
         _baseFx = transform.Find("Base/BaoXiang/fx_baoxiangidle").gameObject;
 
@@ -82,6 +83,20 @@ public class KopenEggWidget : KNGUIWidget
     public override void Open()
     {
         
+    }
+
+    // The closed egg waits for a click to buy it while the egg is not bought.
+    public void CheckState()
+    {
+        _idleFx = transform.FindChild("Base/BaoXiang").gameObject;
+        _idleFx.SetActive(KGlobal.BuyEggState == "0");
+        if (KGlobal.BuyEggState == "0")
+            AddCheckClickEvent(_idleFx, playOpenEggFx);
+    }
+
+    public void CloseOpenEggWidget(GameObject button)
+    {
+        CloseWidget();
     }
 
     public override void Close()

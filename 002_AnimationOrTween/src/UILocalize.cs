@@ -22,15 +22,18 @@ public class UILocalize : MonoBehaviour
 	/// Localization text.
 	/// </summary>
 
-	public string value { set { } }
+	public string value { set { GetComponent<UILabel>().text = value; } }
 
-	void OnEnable() { }
+	void OnEnable() { if (mStarted) OnLocalize(); }
 
 	void Start ()
 	{
+		mStarted = true;
+		OnLocalize();
 	}
 
 	void OnLocalize()
 	{
+		if (!string.IsNullOrEmpty(key)) value = Localization.Get(key);
 	}
 }

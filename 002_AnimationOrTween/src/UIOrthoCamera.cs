@@ -18,10 +18,15 @@ public class UIOrthoCamera : MonoBehaviour
 
 	void Start ()
 	{
+		mCam = GetComponent<Camera>();
+		mTrans = transform;
+		mCam.orthographic = true;
 	}
 
 	// Update is called once per frame
 	void Update ()
 	{
+		// Half the height in pixels of the camera's part of the screen, in the transform's units.
+		mCam.orthographicSize = Screen.height * mCam.rect.height * 0.5f * mTrans.lossyScale.y;
 	}
 }

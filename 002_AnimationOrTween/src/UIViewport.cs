@@ -23,6 +23,8 @@ public class UIViewport : MonoBehaviour
 
 	void Start ()
 	{
+		mCam = GetComponent<Camera>();
+		if (sourceCamera == null) sourceCamera = Camera.main;
 	}
 
 	/// <summary>
@@ -30,5 +32,10 @@ public class UIViewport : MonoBehaviour
 	/// </summary>
 	void LateUpdate ()
 	{
+		Vector3 tl = sourceCamera.WorldToScreenPoint(topLeft.position);
+		Vector3 br = sourceCamera.WorldToScreenPoint(bottomRight.position);
+		Rect r = new Rect(tl.x / Screen.width, br.y / Screen.height, (br.x - tl.x) / Screen.width, (tl.y - br.y) / Screen.height);
+		mCam.rect = r;
+		mCam.orthographicSize = fullSize * r.height;
 	}
 }

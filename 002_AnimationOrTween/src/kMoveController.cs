@@ -100,31 +100,73 @@ public class kMoveController : MonoBehaviour
 	public static LayerMask maskTerr;
 	public static LayerMask maskTerrHidden;
 	
+	/// <summary>
+	/// Start of the current line, its horizontal direction; the lateral way offset is across it.
+	/// </summary>
+	Vector3 _wayPos;
+	Vector3 _dir = Vector3.right;
+	
 	void Start()
 	{
+		StartWay();
 	}
 	
 	public virtual void FixedUpdate()
 	{
+		ySpeed -= gravity * Time.deltaTime;
+		Move();
+		CheckGround();
 	}
 
 	private static float layYMin = 0;
 	
 	public virtual void Update()
 	{
+		// 限定Y最小值
+		Vector3 p = transform.position;
+		if (p.y < yMin)
+		{
+			p.y = yMin;
+			transform.position = p;
+			ySpeed = 0;
+		}
 	}
 	
 	public void StartWay()
 	{
+		rayLength = deltaH * 2;
+		_overstep = 0;
+		_pIndex = -1;
+		_wayPos = transform.position;
+		NextLine();
+		Vector3 p = _wayPos;
+		p.y = startY;
+		transform.position = p;
+		x2 = p.x;
+		y2 = yPoint = startY;
+		ySpeed = 0;
 	}
 	
 	public virtual void NextTrack()
 	{
+		_pIndex = 0;
+		_pCount = kTrackCur == null ? 0 : kTrackCur.points.Length;
+		if (kTrackCur != null)
+			curTrackIndex = kTrackCur.GetComponent<KTrackParams>().trackIndex;
 	}
 		
 
 	public void Move()
 	{
+		_overstep += Mathf.Min(speed, speedMax) * Time.deltaTime;
+		while (_overstep > moveDirineLength)
+		{
+			_overstep -= moveDirineLength;
+			NextLine();
+		}
+		Vector3 p = _wayPos + _dir * _overstep + new Vector3(_dir.z, 0, -_dir.x) * KIMove.offset;
+		p.y = transform.position.y + ySpeed * Time.deltaTime;
+		transform.position = p;
 	}
 
 	float x2, y2;
@@ -134,19 +176,57 @@ public class kMoveController : MonoBehaviour
 	/// </summary>
 	public void CalculateGroundDir()
 	{
+		float x = transform.position.x;
+		if (x != x2)
+			gradient = (yPoint - y2) / Mathf.Abs(x - x2);
+		x2 = x;
+		y2 = yPoint;
 	}
 	
+	/// <summary>
+	/// 下一段: the next line of the track; at its end the next track, with none straight along x
+	/// </summary>
 	public void NextLine()
 	{
+		if (kTrackCur != null && ++_pIndex >= _pCount - 1)
+		{
+			_wayPos = kTrackCur.points[_pCount - 1];
+			kTrackCur = kTrackCur.Next(curTrackIndex);
+			NextTrack();
+		}
+		if (kTrackCur == null || _pCount < 2)
+		{
+			_dir = Vector3.right;
+			moveDirineLength = float.MaxValue;
+			return;
+		}
+		_wayPos = kTrackCur.points[_pIndex];
+		_dir = kTrackCur.points[_pIndex + 1] - _wayPos;
+		_dir.y = 0;
+		moveDirineLength = _dir.magnitude;
+		_dir = _dir.normalized;
 	}
 	
 	//检测普通障碍
 	public void CheckGround(bool checkHidden = false)
 	{
+		Vector3 p = transform.position;
+		getGround = Physics.Raycast(p + Vector3.up * deltaH, Vector3.down, out raycaseHit, rayLength + Mathf.Max(0, -ySpeed * Time.deltaTime), checkHidden ? maskTerr | maskTerrHidden : (int)maskTerr);
+		// 没有地面时回到startY
+		yPoint = Mathf.Max(getGround ? raycaseHit.point.y : startY, yMin);
+		if (p.y <= yPoint)
+		{
+			p.y = yPoint;
+			transform.position = p;
+			if (ySpeed < 0)
+				ySpeed = 0;
+		}
 	}
 	
 	public void CheckTop()
 	{
+		if (ySpeed > 0 && Physics.Raycast(transform.position, Vector3.up, out raycaseHitTop, deltaH * 2 + ySpeed * Time.deltaTime, maskTerr))
+			ySpeed = 0;
 	}
 	
 	/// <summary>

@@ -1,0 +1,6 @@
+public enum FXType
+{
+	run,
+	run_rushmode,
+	run_super
+}

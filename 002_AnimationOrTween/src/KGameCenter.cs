@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using KSNet;
+
+public class KGameCenter
+{
+	public static KGameCenter instance = new KGameCenter ();
+	public kPlayerBase player = new kPlayerBase ();
+	// Players by rank, best first.
+	public List<kPlayerBase> ranking = new List<kPlayerBase> ();
+	public List<kUpdatePlayerPacket> sent = new List<kUpdatePlayerPacket> ();
+
+	public void sendPacket (kUpdatePlayerPacket pk)
+	{
+		sent.Add (pk);
+		if (pk.callback != null)
+			pk.callback ();
+	}
+}

@@ -1,0 +1,6 @@
+
+
+public static class KGameConfig
+{
+	public static int NET_INDEX = 0;
+}

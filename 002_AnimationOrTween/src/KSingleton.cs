@@ -1,0 +1,19 @@
+/// <summary>
+/// One shared instance of T, made on first use.
+/// </summary>
+public class KSingleton<T> where T : new()
+{
+	private static T _instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = new T();
+			}
+			return _instance;
+		}
+	}
+}

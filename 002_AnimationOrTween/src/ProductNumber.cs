@@ -1,0 +1,7 @@
+public enum ProductNumber
+{
+	Miaosha,
+	Chaozhi,
+	Changwan,
+	Xinshou,
+}

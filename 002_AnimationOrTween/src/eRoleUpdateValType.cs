@@ -1,0 +1,8 @@
+namespace KSNet
+{
+	public enum eRoleUpdateValType
+	{
+		updatePlayer,
+		updateGold,
+	}
+}

@@ -1,0 +1,5 @@
+public enum eWidgetType
+{
+	kMessageWidget,
+	kShopWidget,
+}

@@ -1,0 +1,8 @@
+public enum kFunctionEffect
+{
+	None,
+	Miaosha,
+	Chaozhi,
+	Changwan,
+	Xinshou,
+}

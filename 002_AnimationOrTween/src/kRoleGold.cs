@@ -1,0 +1,6 @@
+namespace KSNet
+{
+	public class kRoleGold
+	{
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for the FingerGestures library: the base types the project's gesture classes derive from.
+using UnityEngine;
+
+public abstract class Gesture
+{
+}
+
+public class FingerEvent
+{
+}
+
+public class FingerGestures
+{
+	public interface IFingerList
+	{
+	}
+}
+
+public class PointCloudGestureTemplate : ScriptableObject
+{
+}

@@ -1,0 +1,198 @@
+// Stand-in for the Unity engine API (UnityEngine): objects, game objects, components, behaviours.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal bool destroyed;
+		string _name;
+		public virtual string name { get { return _name; } set { _name = value; } }
+		public static implicit operator bool(Object o) => !IsNull(o);
+		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+		public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
+		public static bool operator !=(Object a, Object b) => !(a == b);
+		public override bool Equals(object o) => ReferenceEquals(this, o);
+		public override int GetHashCode() => base.GetHashCode();
+		public override string ToString() => name + " (" + GetType().Name + ")";
+
+		public static void Destroy(Object o) { Destroy(o, 0f); }
+		public static void Destroy(Object o, float t) { if (!IsNull(o)) EngineLoop.pending.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
+		public static void DestroyObject(Object o, float t = 0f) { Destroy(o, t); }
+		public static void DestroyImmediate(Object o) { EngineLoop.Kill(o); }
+		public static void DontDestroyOnLoad(Object o) { }
+		public static T FindObjectOfType<T>() where T : Object => EngineLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().FirstOrDefault();
+		public static T[] FindObjectsOfType<T>() where T : Object => EngineLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().ToArray();
+
+		public static Object Instantiate(Object original) => EngineLoop.Clone(original);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			Object o = EngineLoop.Clone(original);
+			Transform t = o is GameObject g ? g.transform : (o as Component)?.transform;
+			if (t != null) { t.position = position; t.rotation = rotation; }
+			return o;
+		}
+		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+		internal object Copy() => MemberwiseClone();
+	}
+
+	public class GameObject : Object
+	{
+		internal List<Component> comps = new List<Component>();
+		internal bool inScene;
+		bool _active = true;
+		public int layer;
+		public string tag = "Untagged";
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, true) { }
+		internal GameObject(string name, bool join)
+		{
+			this.name = name;
+			Transform t = new Transform();
+			t.gameObject = this;
+			comps.Add(t);
+			if (join) { inScene = true; EngineLoop.objects.Add(this); }
+		}
+
+		public Transform transform => (Transform)comps[0];
+		public GameObject gameObject => this;
+		public bool activeSelf => _active;
+		public bool activeInHierarchy => _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+		public void SetActive(bool value)
+		{
+			if (value == _active || destroyed) return;
+			var tree = transform.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList();
+			var was = tree.Select(g => g.activeInHierarchy).ToList();
+			_active = value;
+			for (int i = 0; i < tree.Count; i++)
+			{
+				GameObject g = tree[i];
+				if (!g.inScene || g.activeInHierarchy == was[i]) continue;
+				foreach (Component c in g.comps.ToArray())
+				{
+					if (value) EngineLoop.Wake(c);
+					else if (c is Behaviour b)
+					{
+						if (b.enabled) EngineLoop.Call(b, "OnDisable");
+						if (b is MonoBehaviour m) m.StopAllCoroutines();
+					}
+				}
+			}
+		}
+
+		public void SetActiveRecursively(bool value)
+		{
+			foreach (Transform t in transform.children.ToList()) t.gameObject.SetActiveRecursively(value);
+			SetActive(value);
+		}
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type)
+		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
+					if (need != null && GetComponent(need) == null) AddComponent(need);
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.gameObject = this;
+			comps.Add(c);
+			if (inScene && activeInHierarchy) EngineLoop.Wake(c);
+			return c;
+		}
+
+		public T GetComponent<T>() => comps.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+		public Component GetComponent(Type t) => comps.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
+		public Component GetComponent(string type) => comps.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
+		public T[] GetComponents<T>() => comps.Where(c => !c.destroyed).OfType<T>().ToArray();
+		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
+
+		public static GameObject Find(string name)
+		{
+			return EngineLoop.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name.TrimStart('/'));
+		}
+	}
+
+	public class Component : Object
+	{
+		internal bool awakened, started;
+		public GameObject gameObject { get; internal set; }
+		public Transform transform => gameObject.transform;
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
+		public Component GetComponent(Type t) => gameObject.GetComponent(t);
+		public Component GetComponent(string t) => gameObject.GetComponent(t);
+		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
+		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
+	}
+
+	public class Behaviour : Component
+	{
+		bool _enabled = true;
+		public bool enabled
+		{
+			get { return _enabled; }
+			set
+			{
+				if (value == _enabled) return;
+				_enabled = value;
+				if (gameObject != null && gameObject.inScene && gameObject.activeInHierarchy && awakened)
+					EngineLoop.Call(this, value ? "OnEnable" : "OnDisable");
+			}
+		}
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.Start(this, routine, null);
+		public Coroutine StartCoroutine(string method) => EngineLoop.Start(this, (IEnumerator)EngineLoop.Find(GetType(), method).Invoke(this, null), method);
+		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
+		public void StopCoroutine(IEnumerator e) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == this && c.root == e) c.done = true; }
+		public void StopCoroutine(string method) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == this && c.method == method) c.done = true; }
+		public void StopAllCoroutines() { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == this) c.done = true; }
+	}
+
+	public class ScriptableObject : Object { }
+
+	public class YieldInstruction { }
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator root;
+		internal string method;
+		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal object wait;
+		internal float until;
+		internal int frame;
+		internal bool done;
+	}
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1;
+		public RequireComponent(Type t) { m_Type0 = t; }
+		public RequireComponent(Type t, Type t1) { m_Type0 = t; m_Type1 = t1; }
+	}
+	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+	public class ExecuteInEditMode : Attribute { }
+	public class HideInInspector : Attribute { }
+	public class SerializeField : Attribute { }
+	public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+}

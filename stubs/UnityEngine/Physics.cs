@@ -1,0 +1,106 @@
+// Stand-in for the Unity engine API (UnityEngine): box colliders, raycasts, cameras, renderers.
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform => collider == null ? null : collider.transform;
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = -1)
+		{
+			return Raycast(origin, direction, out RaycastHit hit, maxDistance, layerMask);
+		}
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = -1)
+		{
+			return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
+		}
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = -1)
+		{
+			hit = new RaycastHit { distance = float.MaxValue };
+			Vector3 d = direction.normalized;
+			foreach (BoxCollider b in EngineLoop.objects.Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.GetComponents<BoxCollider>()))
+			{
+				if (!b.enabled) continue;
+				Vector3 s = b.transform.lossyScale, c = b.transform.position + Vector3.Scale(b.center, s), h = Vector3.Scale(b.size, s) / 2;
+				float tmin = 0, tmax = maxDistance;
+				int axis = -1;
+				bool miss = false;
+				for (int i = 0; i < 3 && !miss; i++)
+				{
+					float lo = c[i] - Math.Abs(h[i]), hi = c[i] + Math.Abs(h[i]);
+					if (Math.Abs(d[i]) < 1e-8f) { miss = origin[i] < lo || origin[i] > hi; continue; }
+					float t1 = (lo - origin[i]) / d[i], t2 = (hi - origin[i]) / d[i];
+					if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
+					if (t1 > tmin) { tmin = t1; axis = i; }
+					tmax = Math.Min(tmax, t2);
+					miss = tmin > tmax;
+				}
+				if (miss || tmin >= hit.distance) continue;
+				Vector3 n = Vector3.zero;
+				if (axis >= 0) n[axis] = -Math.Sign(d[axis]);
+				hit = new RaycastHit { point = origin + d * tmin, distance = tmin, normal = n, collider = b };
+			}
+			return hit.collider != null;
+		}
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material material, sharedMaterial;
+	}
+
+	public class Camera : Behaviour
+	{
+		public bool orthographic;
+		public float orthographicSize = 5f, fieldOfView = 60f, depth;
+		public Rect rect = new Rect(0, 0, 1, 1);
+		public static Camera main
+		{
+			get
+			{
+				var cams = EngineLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToList();
+				return cams.FirstOrDefault(c => c.tag == "MainCamera") ?? cams.FirstOrDefault();
+			}
+		}
+		public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 v = transform.InverseTransformPoint(p);
+			Rect r = pixelRect;
+			float hh = orthographic ? orthographicSize : v.z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			return new Vector3(r.x + (0.5f + v.x / (hh * r.width / r.height) / 2) * r.width, r.y + (0.5f + v.y / hh / 2) * r.height, v.z);
+		}
+		public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
+	}
+}

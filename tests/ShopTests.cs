@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using Holoville.HOTween;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	static T Product<T>(string name, int id) where T : KShopProduct
+	{
+		T product = new GameObject(name).AddComponent<T>();
+		product.itemName = name;
+		product.id = id;
+		return product;
+	}
+
+	// The shop as a scene holds it: its fields are set before it wakes and loads the catalogue.
+	static KShop Shop(params KShopProduct[] products)
+	{
+		GameObject go = new GameObject("shop");
+		go.SetActive(false);
+		KShop shop = go.AddComponent<KShop>();
+		shop.itemGroups = new[] { new KShop.ItemGroup { groupName = "all", shopItems = products } };
+		go.SetActive(true);
+		return shop;
+	}
+
+	[Fact]
+	public void LoadsCatalogueAndReloadsByIdAndName()
+	{
+		EngineLoop.Reset();
+		KShopProp magnet = Product<KShopProp>("Prop-Magnet", 101);
+		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
+		KShop shop = Shop(magnet, coins);
+		Assert.Same(shop, KShop.Instance);
+		Assert.Equal(2000, coins.productInfo.packCount);
+		Assert.Equal(KShopProduct.MoneyType.Rmb, coins.productInfo.moneyType);
+		Assert.Equal("Magnet lasts 5 seconds", magnet.description);
+		Assert.Equal(new[] { magnet }, KSingleton<KShopLoadManager>.Instance.props);
+		coins.productInfo.packCount = 1;
+		magnet.Upgrade();
+		shop.Reload(201);
+		shop.Reload("Prop-Magnet");
+		Assert.Equal(2000, coins.productInfo.packCount);
+		Assert.Equal("Magnet lasts 5 seconds", magnet.description);
+		Assert.Throws<KeyNotFoundException>(() => shop.Reload(999));
+	}
+
+	[Fact]
+	public void RealMoneyPurchaseAnsweredUnpaidFailsAndOnlyPaidCounts()
+	{
+		EngineLoop.Reset();
+		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
+		KShop shop = Shop(coins);
+		int code = -1;
+		shop.BuyRmbProduct(coins, (c, e) => code = c);
+		Assert.Equal("201", KyBuyManager.lastProduct);
+		Assert.Equal(1, code);
+		shop.OnPurchaseSucceeded(201);
+		Assert.Equal(0, coins.currentCount);
+		KyBuyManager.paid = true;
+		try
+		{
+			shop.BuyRmbProduct(coins, (c, e) => code = c);
+		}
+		finally
+		{
+			KyBuyManager.paid = false;
+		}
+		Assert.Equal(0, code);
+		Assert.Equal(2000, coins.currentCount);
+	}
+
+	[Fact]
+	public void SaveThenLoadKeepsValues()
+	{
+		EngineLoop.Reset();
+		KShopProp magnet = Product<KShopProp>("Prop-Magnet", 101);
+		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
+		Shop(magnet, coins);
+		magnet.Upgrade();
+		magnet.Save();
+		magnet.Load();
+		coins.Save();
+		coins.Load();
+		Assert.Equal("Magnet lasts 8 seconds", magnet.description);
+		Assert.Equal(KShopProduct.MoneyType.Coin, magnet.productInfo.moneyType);
+		Assert.Equal(2000, coins.productInfo.packCount);
+		Assert.Equal(6f, coins.appleProductInfo.packPrice);
+		Assert.Equal(KShopProduct.MoneyType.Rmb, coins.productInfo.moneyType);
+	}
+
+	[Fact]
+	public void MonthRewardTurnsPacksMonthlyAndShowsTipOnce()
+	{
+		EngineLoop.Reset();
+		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
+		KShopPack stones = Product<KShopPack>("Pack-Stone", 202);
+		KShopPack life = Product<KShopPack>("Pack-Life", 203);
+		stones.packType = KShopPack.PackType.Stone;
+		life.packType = KShopPack.PackType.Life;
+		Shop(coins, stones, life);
+		KMetrics.reported.Clear();
+		Tweener tip = HOTween.To(coins.transform, 1f, new TweenParms());
+		tip.Pause();
+		KShopCenter.Hotween = tip;
+		coins.monthRewarded = true;
+		Assert.Equal(KShopPack.PackType.CoinMonth, coins.packType);
+		Assert.Equal(30f, coins.productInfo.packPrice);
+		Assert.Equal(60000, coins.productInfo.giveCount);
+		Assert.False(tip.isPaused);
+		Assert.Null(KShopCenter.Hotween);
+		stones.monthRewarded = true;
+		life.monthRewarded = true;
+		Assert.Equal(KShopPack.PackType.StoneMonth, stones.packType);
+		Assert.Equal(900, stones.productInfo.giveCount);
+		Assert.Equal(KShopPack.PackType.Life, life.packType);
+		Assert.Equal(new[] { "MongthCoin", "MongthStone" }, KMetrics.reported);
+	}
+
+	[Fact]
+	public void GemFirstReordersPackTypes()
+	{
+		EngineLoop.Reset();
+		KShopPack[] packs = { Product<KShopPack>("Pack-Coin", 201), Product<KShopPack>("Pack-Stone", 202), Product<KShopPack>("Pack-Life", 203), Product<KShopPack>("Pack-Gift", 204) };
+		Shop(packs);
+		KShopPack.gemFirst = true;
+		Assert.Equal(new[] { KShopPack.PackType.Life, KShopPack.PackType.Coin, KShopPack.PackType.Stone, KShopPack.PackType.Gift2 }, System.Array.ConvertAll(packs, p => p.packType));
+		KShopPack.gemFirst = false;
+		Assert.Equal(new[] { KShopPack.PackType.Stone, KShopPack.PackType.Life, KShopPack.PackType.Coin, KShopPack.PackType.Gift1 }, System.Array.ConvertAll(packs, p => p.packType));
+	}
+}
