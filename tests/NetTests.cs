@@ -7,7 +7,7 @@ using Xunit;
 
 public class NetTests : IDisposable
 {
-	class Reply
+	internal class Reply
 	{
 		public int? code;
 		public string message;
@@ -18,7 +18,7 @@ public class NetTests : IDisposable
 	int port;
 
 	// the game-server stand-in on a free port, the game pointed at it, and the scene's net processor
-	void Serve()
+	internal void Serve()
 	{
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
@@ -40,7 +40,7 @@ public class NetTests : IDisposable
 		Assert.True(done());
 	}
 
-	static Reply Await(Action<Action<int, string>> call)
+	internal static Reply Await(Action<Action<int, string>> call)
 	{
 		var reply = new Reply();
 		call(reply.Set);
@@ -48,7 +48,7 @@ public class NetTests : IDisposable
 		return reply;
 	}
 
-	static void SignIn()
+	internal static void SignIn()
 	{
 		Assert.Equal(0, Await(cb => KUser.Register("alice", "pw", cb)).code);
 	}

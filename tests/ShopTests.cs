@@ -1,10 +1,26 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
 using Holoville.HOTween;
 using UnityEngine;
 using Xunit;
 
-public class ShopTests
+public class ShopTests : IDisposable
 {
+	NetTests net = new NetTests();
+
+	public void Dispose() { net.Dispose(); }
+
+	// NetTests' own set-up: the game-server stand-in, the game pointed at it, and a signed-in account with 1000 coins
+	void ServeAndSignIn()
+	{
+		net.Serve();
+		NetTests.SignIn();
+	}
+
+	static int Await(Action<Action<int, string>> call) => NetTests.Await(call).code.Value;
+
 	static T Product<T>(string name, int id) where T : KShopProduct
 	{
 		T product = new GameObject(name).AddComponent<T>();
@@ -13,9 +29,13 @@ public class ShopTests
 		return product;
 	}
 
-	// The shop as a scene holds it: its fields are set before it wakes and loads the catalogue.
+	static string Source([CallerFilePath] string path = null) { return path; }
+
+	// The shop as a scene holds it: its fields are set before it wakes and loads the catalogue (found beside
+	// this source, wherever the build output is).
 	static KShop Shop(params KShopProduct[] products)
 	{
+		Application.dataPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Source())), "002_AnimationOrTween");
 		GameObject go = new GameObject("shop");
 		go.SetActive(false);
 		KShop shop = go.AddComponent<KShop>();
@@ -43,6 +63,46 @@ public class ShopTests
 		Assert.Equal(2000, coins.productInfo.packCount);
 		Assert.Equal("Magnet lasts 5 seconds", magnet.description);
 		Assert.Throws<KeyNotFoundException>(() => shop.Reload(999));
+	}
+
+	[Fact]
+	public void BuyWithCoinsChangesCountAndCoinsHatchesEggsAndTooFewCoinsFails()
+	{
+		EngineLoop.Reset();
+		KShopProp magnet = Product<KShopProp>("Prop-Magnet", 101);
+		KShopPet dog = Product<KShopPet>("Pet-Dog", 401);
+		KShopEgg egg = Product<KShopEgg>("Egg-Pet", 301);
+		KShopPack life = Product<KShopPack>("Pack-Life", 203);
+		egg.giveItems = new KShopProduct[] { magnet, dog };
+		egg.giveItemWeights = new[] { 0, 1 };
+		KShop shop = Shop(magnet, dog, egg, life);
+		ServeAndSignIn();
+		Assert.Equal(0, Await(cb => shop.BuyProduct(magnet, cb)));
+		Assert.Equal(1, magnet.currentCount);
+		Assert.Equal(900, PlayerPrefs.GetInt("coin"));
+		Assert.Equal(0, Await(cb => shop.BuyProduct(egg, cb)));
+		Assert.Same(dog, egg.openPet);
+		Assert.Equal(400, PlayerPrefs.GetInt("coin"));
+		Assert.Equal(-3, Await(cb => shop.BuyProduct(life, cb)));
+		Assert.Equal(0, life.currentCount);
+		Assert.Equal(400, PlayerPrefs.GetInt("coin"));
+	}
+
+	[Fact]
+	public void UpgradeToNextLevelAndToFull()
+	{
+		EngineLoop.Reset();
+		KShopProp magnet = Product<KShopProp>("Prop-Magnet", 101);
+		KShop shop = Shop(magnet);
+		ServeAndSignIn();
+		Assert.Equal(0, Await(cb => shop.UpgradeProduct(magnet, cb)));
+		Assert.Equal("Magnet lasts 8 seconds", magnet.description);
+		Assert.Equal(900, PlayerPrefs.GetInt("coin"));
+		Assert.Equal(0, Await(cb => shop.UpgradeFullProduct(magnet, cb)));
+		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
+		Assert.Equal(500, PlayerPrefs.GetInt("coin"));
+		Assert.Equal(-6, Await(cb => shop.UpgradeProduct(magnet, cb)));
+		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
 	}
 
 	[Fact]

@@ -9,10 +9,8 @@ namespace UnityEngine
 	{
 		internal int hash;
 		internal float time;
-		public int fullPathHash => hash;
 		public int nameHash => hash;
 		public float normalizedTime => time;
-		public bool IsName(string name) => Animator.StringToHash(name) == hash;
 	}
 
 	public class Animator : Behaviour
@@ -61,7 +59,6 @@ namespace UnityEngine
 		}
 		public bool Play(string name) { played.Add(name); isPlaying = true; return true; }
 		public void CrossFade(string name) { Play(name); }
-		public bool IsPlaying(string name) => isPlaying && played.Count > 0 && played[played.Count - 1] == name;
 		public void Stop() { isPlaying = false; }
 	}
 }

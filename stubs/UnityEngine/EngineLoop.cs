@@ -58,7 +58,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(c, null);
-				if (r is IEnumerator e && c is MonoBehaviour mb) Start(mb, e, null);
+				if (r is IEnumerator e && c is MonoBehaviour mb) Start(mb, e);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
@@ -96,9 +96,9 @@ namespace UnityEngine
 			c.destroyed = true;
 		}
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator e, string method)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator e)
 		{
-			var co = new Coroutine { owner = owner, root = e, method = method };
+			var co = new Coroutine { owner = owner, root = e };
 			co.stack.Push(e);
 			coroutines.Add(co);
 			Step(co);

@@ -24,8 +24,6 @@ namespace UnityEngine
 		public static void Destroy(Object o, float t) { if (!IsNull(o)) EngineLoop.pending.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 		public static void DestroyObject(Object o, float t = 0f) { Destroy(o, t); }
 		public static void DestroyImmediate(Object o) { EngineLoop.Kill(o); }
-		public static void DontDestroyOnLoad(Object o) { }
-		public static T FindObjectOfType<T>() where T : Object => EngineLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object => EngineLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().ToArray();
 
 		public static Object Instantiate(Object original) => EngineLoop.Clone(original);
@@ -112,7 +110,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => comps.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
 
 		public static GameObject Find(string name)
 		{
@@ -133,7 +130,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 	}
 
 	public class Behaviour : Component
@@ -154,11 +150,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.Start(this, routine, null);
-		public Coroutine StartCoroutine(string method) => EngineLoop.Start(this, (IEnumerator)EngineLoop.Find(GetType(), method).Invoke(this, null), method);
+		public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.Start(this, routine);
 		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
 		public void StopCoroutine(IEnumerator e) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == this && c.root == e) c.done = true; }
-		public void StopCoroutine(string method) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == this && c.method == method) c.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == this) c.done = true; }
 	}
 
@@ -169,7 +163,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator root;
-		internal string method;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float until;
@@ -181,7 +174,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute

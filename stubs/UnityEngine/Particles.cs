@@ -13,10 +13,8 @@ namespace UnityEngine
 		public float playbackSpeed = 1f;
 		public bool loop = true;
 		public bool isPlaying { get; private set; }
-		public int particleCount { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Clear() { particleCount = 0; }
-		public void Emit(int count) { particleCount += count; }
+		public void Clear() { }
 	}
 }

@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 	}
 
 	public class BoxCollider : Collider
@@ -71,13 +71,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
-	}
-
-	public class Renderer : Component
-	{
-		public bool enabled = true;
-		public Material material, sharedMaterial;
 	}
 
 	public class Camera : Behaviour
@@ -93,14 +86,11 @@ namespace UnityEngine
 				return cams.FirstOrDefault(c => c.tag == "MainCamera") ?? cams.FirstOrDefault();
 			}
 		}
-		public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 v = transform.InverseTransformPoint(p);
-			Rect r = pixelRect;
-			float hh = orthographic ? orthographicSize : v.z * Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
-			return new Vector3(r.x + (0.5f + v.x / (hh * r.width / r.height) / 2) * r.width, r.y + (0.5f + v.y / hh / 2) * r.height, v.z);
+			float w = rect.width * Screen.width, h = rect.height * Screen.height, hh = orthographic ? orthographicSize : v.z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			return new Vector3(rect.x * Screen.width + (0.5f + v.x / (hh * w / h) / 2) * w, rect.y * Screen.height + (0.5f + v.y / hh / 2) * h, v.z);
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
 	}
 }

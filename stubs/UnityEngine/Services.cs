@@ -125,8 +125,7 @@ namespace UnityEngine
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift, RightControl, LeftControl,
-		Mouse0 = 323, Mouse1, Mouse2
+		RightShift = 303, LeftShift, Mouse0 = 323
 	}
 
 	public static class Input
@@ -138,7 +137,6 @@ namespace UnityEngine
 		internal static void Clear() { next.Clear(); down.Clear(); mousePosition = Vector3.zero; }
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKey(KeyCode key) => down.Contains(key);
-		public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
 		public static bool GetMouseButton(int b) => down.Contains(KeyCode.Mouse0 + b);
 	}
 }
