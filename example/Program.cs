@@ -27,7 +27,9 @@ static class Program
 		Resources.Register("KPetAssets/SmallMonster", pets);
 		Resources.Register("KPetAssets/Spirit", new GameObject("Spirit"));
 		GameObject petModel = new GameObject("Dog");
-		petModel.AddComponent<KPetModel>().petName = "Dog";
+		KPetModel dogModel = petModel.AddComponent<KPetModel>();
+		dogModel.petName = "Dog";
+		dogModel.material = new Material();
 		Resources.Register("KPetAssets/PetModel/Dog", petModel);
 
 		// the scene's managers
@@ -50,21 +52,30 @@ static class Program
 		new GameObject("Main Camera").AddComponent<Camera>();
 		EngineLoop.RunFrames(1);
 
-		// the player, its model and the pet
-		KPlayer player = Player("Roboy2_IN_Lib");
+		// the player with its model and pet, and the tuning values the scene gives its controller
+		KPlayer player = Player("Roboy2_IN_Lib", true);
+		KPlayerController controller = player.kPlayerController;
+		controller.jumpStartSpeed = 12;
+		controller.rollTime = 0.6f;
+		controller.changeWaySpeed = 10;
+		controller.sliderHorizontalSpeed = 5;
+		controller.gravity = 30;
+		controller.speed = 8;
+		controller.speedMax = 10;
 		KPlayerManager.Instance.fillPlayerSkill(player);
-		KPet pet = new GameObject("Dog").AddComponent<KPet>();
-		pet.petName = "Dog";
-		KPetManager.Instance.fillPetSkill(pet);
-		pet.kPlayer = player;
-		pet.startRun = true;
+		KPetManager.Instance.fillPetSkill(player.kPet);
 
 		// the start button
 		KGameModeManager.Instance.StartMode(KGameModeManager.GameMode.Relay);
 		Console.WriteLine("Relay run started: a/d change lane, w jumps, s rolls, q quits.");
 
 		var keys = new ConcurrentQueue<char>();
-		new Thread(() => { int c; while ((c = Console.In.Read()) >= 0) keys.Enqueue((char)c); keys.Enqueue('q'); }) { IsBackground = true }.Start();
+		new Thread(() => {
+			int c;
+			while ((c = Console.IsInputRedirected ? Console.In.Read() : Console.ReadKey(true).KeyChar) >= 0)
+				keys.Enqueue((char)c);
+			keys.Enqueue('q');
+		}) { IsBackground = true }.Start();
 		for (int frame = 1; !KIGameMode.Instance.isGameOver; frame++)
 		{
 			char key;
@@ -84,14 +95,24 @@ static class Program
 		Console.WriteLine("Game over at distance {0:F1}.", KIGameMode.Instance.moveDistence);
 	}
 
-	static KPlayer Player(string name)
+	static KPlayer Player(string name, bool withPet = false)
 	{
 		GameObject go = new GameObject(name);
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<KPlayerController>().testDir = new GameObject("testDir");
 		GameObject model = new GameObject("model");
 		model.AddComponent<Animator>();
-		model.AddComponent<KPlayerModel>().transform.parent = go.transform;
+		model.AddComponent<KPlayerModel>().material = new Material();
+		model.transform.parent = go.transform;
+		if (withPet)
+		{
+			GameObject pet = new GameObject("Dog");
+			GameObject petModel = new GameObject("petModel");
+			petModel.AddComponent<Animator>();
+			petModel.AddComponent<KPetModel>().transform.parent = pet.transform;
+			pet.AddComponent<KPet>().petName = "Dog";
+			pet.transform.parent = go.transform;
+		}
 		KPlayer player = go.AddComponent<KPlayer>();
 		player.playerName = name;
 		return player;

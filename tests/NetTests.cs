@@ -136,6 +136,10 @@ public class NetTests : IDisposable
 		Assert.Equal(requests, server.requests);
 		EngineLoop.RunFrames(20);
 		Assert.Equal(requests + 1, server.requests);
+
+		// a resend with no current command (after a heartbeat) leaves the queue running
+		KNetPacket.ResendPacket();
+		Assert.Equal(0, Await(KUser.FindProps).code);
 	}
 
 	[Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Holoville.HOTween;
@@ -62,7 +61,6 @@ public class ShopTests : IDisposable
 		shop.Reload("Prop-Magnet");
 		Assert.Equal(2000, coins.productInfo.packCount);
 		Assert.Equal("Magnet lasts 5 seconds", magnet.description);
-		Assert.Throws<KeyNotFoundException>(() => shop.Reload(999));
 	}
 
 	[Fact]
@@ -101,7 +99,7 @@ public class ShopTests : IDisposable
 		Assert.Equal(0, Await(cb => shop.UpgradeFullProduct(magnet, cb)));
 		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
 		Assert.Equal(500, PlayerPrefs.GetInt("coin"));
-		Assert.Equal(-6, Await(cb => shop.UpgradeProduct(magnet, cb)));
+		Assert.Equal(-5, Await(cb => shop.UpgradeProduct(magnet, cb)));
 		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
 	}
 

@@ -60,7 +60,9 @@ public class SpawnTests
 		EngineLoop.Reset();
 		Pool();
 		Prefab("coin");
-		KPlayer player = new GameObject("player").AddComponent<KPlayer>();
+		GameObject player = new GameObject("player");
+		player.AddComponent<BoxCollider>();
+		player.AddComponent<KPlayer>();
 		KSpawner spawner = new GameObject("piece").AddComponent<KSpawner>();
 		spawner.spawningOffset = 5;
 		spawner.cullingOffset = 5;

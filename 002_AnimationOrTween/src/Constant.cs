@@ -1,5 +1,3 @@
-
-
 public static class Constant
 {
 	public const float TIMEOUT = 10f;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using SimpleJSON;
@@ -60,9 +59,9 @@ public static class JSonUtils
 
 	private static JSONNode ToNode(object value)
 	{
-		if (value == null || value is string || value is Enum)
+		if (value is Enum)
 		{
-			return new JSONData(value == null ? null : value.ToString());
+			return new JSONData(value.ToString());
 		}
 		if (value is int)
 		{
@@ -71,15 +70,6 @@ public static class JSonUtils
 		if (value is float)
 		{
 			return new JSONData((float)value);
-		}
-		if (value is IList)
-		{
-			JSONArray array = new JSONArray();
-			foreach (object item in (IList)value)
-			{
-				array.Add(ToNode(item));
-			}
-			return array;
 		}
 		JSONObject json = new JSONObject();
 		foreach (FieldInfo field in value.GetType().GetFields())

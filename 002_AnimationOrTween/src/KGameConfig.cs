@@ -1,5 +1,3 @@
-
-
 public static class KGameConfig
 {
 	public static int NET_INDEX = 0;

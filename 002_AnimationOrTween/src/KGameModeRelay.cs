@@ -48,6 +48,12 @@ public class KGameModeRelay : KIGameMode
 		timeCheckPointTotal = 10;
 		base.startMode();
 		main.startRun();
+		// 宠物跟随主角
+		if (main.kPet != null)
+		{
+			main.kPet.kPlayer = main;
+			main.kPet.startRun = true;
+		}
 	}
 
 	#region NextFeatureCamera

@@ -15,11 +15,6 @@ public class KLoadingView : MonoBehaviour
 		}
 	}
 
-	private void Awake()
-	{
-		_instance = this;
-	}
-
 	public void HideLoading()
 	{
 		this.gameObject.SetActive(false);

@@ -9,13 +9,12 @@ public class KNGUIController : MonoBehaviour
 		_W = GetComponent<KNGUIWidget> ();
 	}
 
-	// Opens the widget prefab Resources/UI/<type> under parent.
+	// Shows the widget prefab Resources/UI/<type> under parent; its OnEnable opens it.
 	public KNGUIWidget OpenWidget (eWidgetType type, Transform parent)
 	{
 		GameObject go = (GameObject)Instantiate (Resources.Load ("UI/" + type));
 		go.transform.parent = parent;
 		_W = go.GetComponent<KNGUIWidget> ();
-		_W.Open ();
 		return _W;
 	}
 }

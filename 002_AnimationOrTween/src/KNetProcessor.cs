@@ -213,6 +213,8 @@ public class KNetProcessor : MonoBehaviour
                 break;
 
             case NetStatus.RESEND:
+                if (this._sendCommand == null)
+                    SetWaitStatus();
                 this.ResendPostPacket();
                 break;
 

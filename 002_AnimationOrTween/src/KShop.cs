@@ -217,14 +217,12 @@ public class KShop : MonoBehaviour
 	public void UpgradeProduct(KShopUpgradeProduct product, Action<int, string> callback)
 	{
 		this._upgradeCallback = callback;
-		this._upgradingProduct = product;
 		KUser.Upgrade(KShop.UpgradeType(product, 0), product.id, (code, error) => this.FinishUpgradeProduct(product, code, error));
 	}
 	
 	public void UpgradeFullProduct(KShopUpgradeProduct product, Action<int, string> callback)
 	{
 		this._upgradeCallback = callback;
-		this._upgradingProduct = product;
 		KUser.Upgrade(KShop.UpgradeType(product, 1), product.id, (code, error) => this.FinishUpgradeFullProduct(product, code, error));
 	}
 	
@@ -259,7 +257,6 @@ public class KShop : MonoBehaviour
 	{
 		System.Action<int, string> callback = this._upgradeCallback;
 		this._upgradeCallback = null;
-		this._upgradingProduct = null;
 		if (callback != null)
 		{
 			callback(code, error);

@@ -5,7 +5,6 @@ public static class KSpData
 {
 	public static int PlayerLeaveGameTimes
 	{
-		get { return PlayerPrefs.GetInt ("PlayerLeaveGameTimes"); }
 		set { PlayerPrefs.SetInt ("PlayerLeaveGameTimes", value); }
 	}
 	public static float SetPlayerData
@@ -20,12 +19,10 @@ public static class KSpData
 	}
 	public static bool PlayerNumberOfCriticalOne
 	{
-		get { return PlayerPrefs.GetInt ("PlayerNumberOfCriticalOne") == 1; }
 		set { PlayerPrefs.SetInt ("PlayerNumberOfCriticalOne", value ? 1 : 0); }
 	}
 	public static bool PlayerNumberOfCriticalTwo
 	{
-		get { return PlayerPrefs.GetInt ("PlayerNumberOfCriticalTwo") == 1; }
 		set { PlayerPrefs.SetInt ("PlayerNumberOfCriticalTwo", value ? 1 : 0); }
 	}
 }

@@ -9,9 +9,6 @@ public class KTrack : MonoBehaviour
 	public enum Index
 	{
 		None,
-		Track1,
-		Track2,
-		Track3,
 	}
 	
 	public enum Token

@@ -134,7 +134,6 @@ public class KUser : MonoBehaviour
 
     public static int lifeTime
     {
-        get { return PlayerPrefs.GetInt("userLifeTime"); }
         set { PlayerPrefs.SetInt("userLifeTime", value); }
     }
 

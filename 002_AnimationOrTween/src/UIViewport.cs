@@ -24,7 +24,6 @@ public class UIViewport : MonoBehaviour
 	void Start ()
 	{
 		mCam = GetComponent<Camera>();
-		if (sourceCamera == null) sourceCamera = Camera.main;
 	}
 
 	/// <summary>

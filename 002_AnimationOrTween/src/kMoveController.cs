@@ -108,14 +108,10 @@ public class kMoveController : MonoBehaviour
 	
 	void Start()
 	{
-		StartWay();
 	}
 	
 	public virtual void FixedUpdate()
 	{
-		ySpeed -= gravity * Time.deltaTime;
-		Move();
-		CheckGround();
 	}
 
 	private static float layYMin = 0;

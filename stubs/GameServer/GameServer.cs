@@ -17,7 +17,6 @@ public class GameServer
 	{
 		public string name, pswd, token;
 		public int id, coin = 1000, gem = 10, life = 5, exp, highScore, gameID, actor = 1, pet;
-		public bool bound;
 		// props: counts; prop_lv, actors, pets: levels
 		public Dictionary<string, Dictionary<int, int>> items = new Dictionary<string, Dictionary<int, int>> {
 			["props"] = new Dictionary<int, int>(), ["prop_lv"] = new Dictionary<int, int>(),
@@ -87,7 +86,7 @@ public class GameServer
 	static int Int(JsonObject d, string key) { return d[key] == null ? 0 : int.Parse(d[key].ToString()); }
 	static string NewToken() { return Convert.ToHexString(RandomNumberGenerator.GetBytes(8)).ToLower(); }
 
-	// 0 = done; < 0 final (wrong password -2, too poor -3, unknown code -4, name taken -5, not allowed -6); 1 = sign in again and resend
+	// 0 = done; < 0 final (wrong password -2, too poor -3, unknown code -4, name taken or not allowed -5); 1 = sign in again and resend
 	int Handle(int code, JsonObject d, Account acc, Dictionary<string, object> r)
 	{
 		string name = Str(d, "account_name"), pswd = Str(d, "account_passwd");
@@ -114,7 +113,6 @@ public class GameServer
 		switch (code)
 		{
 			case 10000: case 10001: acc.token = NewToken(); break;
-			case 10002: acc.bound = true; r["is_bind"] = 1; break;
 			case 10003: acc.token = null; break;
 			case 1: break;	// find account: the account data below
 			case 2: r["pets"] = acc.items["pets"]; break;
@@ -142,33 +140,33 @@ public class GameServer
 				r["actors"] = acc.items["actors"];
 				break;
 			case 30007:
-				if (!acc.items["pets"].ContainsKey(id)) return -6;
+				if (!acc.items["pets"].ContainsKey(id)) return -5;
 				acc.pet = id;
 				break;
 			case 30000: case 30001: case 30002: case 30003: case 30004: case 30005:	// upgrade one level, or full
 				string kind = code < 30002 ? "prop_lv" : code < 30004 ? "pets" : "actors";
-				if (kind != "prop_lv" && !acc.items[kind].ContainsKey(id)) return -6;
+				if (kind != "prop_lv" && !acc.items[kind].ContainsKey(id)) return -5;
 				acc.items[kind].TryGetValue(id, out int lv);
 				int to = code % 2 == 1 ? MaxLevel : lv + 1;
-				if (lv >= MaxLevel) return -6;
+				if (lv >= MaxLevel) return -5;
 				if (!Pay(acc, 100 * (to - lv), 0)) return -3;
 				acc.items[kind][id] = to;
 				r[kind] = acc.items[kind];
 				break;
 			case 40000:	// game in: costs a life
-				if (acc.life == 0) return -6;
+				if (acc.life == 0) return -5;
 				acc.life--;
 				acc.gameID = ++games;
 				break;
 			case 40001:	// game out: the run's coins, exp and score
-				if (acc.gameID == 0) return -6;
+				if (acc.gameID == 0) return -5;
 				acc.coin += Int(d, "game_coin");
 				acc.exp += Int(d, "game_exp");
 				acc.highScore = Math.Max(acc.highScore, Int(d, "game_socre"));
 				acc.gameID = 0;
 				break;
 			case 50001: case 50002: case 50003: case 50004:	// rewards, once each
-				if (!acc.rewards.Add(code + ":" + (Int(d, "account_id") + Int(d, "actor_id")))) return -6;
+				if (!acc.rewards.Add(code + ":" + (Int(d, "account_id") + Int(d, "actor_id")))) return -5;
 				acc.coin += 100;
 				break;
 			default: return -4;

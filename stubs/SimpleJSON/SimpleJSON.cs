@@ -12,12 +12,10 @@ namespace SimpleJSON
 		public virtual int Count { get { return 0; } }
 		public virtual string Value { get { return string.Empty; } }
 		public virtual void Add(string key, JSONNode item) { }
-		public void Add(JSONNode item) { Add(null, item); }
 		public int AsInt { get { return (int)AsFloat; } }
 		public float AsFloat { get { float v; float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v); return v; } }
 		public JSONObject AsObject { get { return this as JSONObject; } }
 		public JSONArray AsArray { get { return this as JSONArray; } }
-		public override string ToString() { return ToString(0); }
 		public string ToString(int indent) { StringBuilder sb = new StringBuilder(); Write(sb, indent, 0); return sb.ToString(); }
 		internal virtual void Write(StringBuilder sb, int indent, int depth) { }
 
