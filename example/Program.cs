@@ -14,7 +14,7 @@ static class Program
 			Resources.Register("Sounds/" + clip, new AudioClip(clip));
 		GameObject players = new GameObject("Player");
 		KPlayer prefab = Player("Roboy2_IN_Lib");
-		prefab.playerPro = new KCharacterPropertyItem();
+		prefab.playerPro = new KCharacterPropertyItem { hp = 30 };
 		prefab.transform.parent = players.transform;
 		Resources.Register("KPlayerAssets/Player", players);
 		GameObject model = new GameObject("Roboy2_IN_Lib");

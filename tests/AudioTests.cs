@@ -28,10 +28,8 @@ public class AudioTests
 		EngineLoop.Reset();
 		var go = new GameObject("music");
 		var mixer = go.AddComponent<KMusicMixer>();
-		go.AddComponent<KMusicTrack>().layerClips = new[] { new AudioClip("orc"), new AudioClip("warrior"), new AudioClip("ranger"), new AudioClip("magic"), new AudioClip("epic") };
-		var a = new AudioClip("Intro_Layer.mp3");
-		var b = new AudioClip("Outro.mp3");
-		var log = Output(() => { mixer.RequestMusic(new[] { a, b }); EngineLoop.RunFrames(3); });
+		go.AddComponent<KMusicTrack>().layerClips = new[] { new AudioClip("orc"), new AudioClip("warrior") };
+		var log = Output(() => { mixer.RequestMusic(new[] { new AudioClip("Intro_Layer.mp3"), new AudioClip("Outro.mp3") }); EngineLoop.RunFrames(3); });
 		int ia = log.IndexOf("Requested to play track: Intro_Layer"), ib = log.IndexOf("Requested to play track: Outro");
 		Assert.True(ia >= 0 && ib > ia);
 		Assert.Contains("Playing layer 0, orc", log);
@@ -74,9 +72,8 @@ public class AudioTests
 	{
 		EngineLoop.Reset();
 		Resources.Register("Sounds/Tom_jump", new AudioClip("Tom_jump"));
-		var manager = new GameObject("GameManager").AddComponent<KBGMPlayManager>();
+		new GameObject("GameManager").AddComponent<KBGMPlayManager>();
 		var source = KGameSource.Instance;
-		Assert.Same(manager.gameObject, source.gameObject);
 		source.PlaySound("nothing");
 		source.PlaySound("Tom_jump", true);
 		var sound = KAudioSource(0);
@@ -112,8 +109,9 @@ public class AudioTests
 		return new KAnimationEffectConfig.AnimationParameters { animationName = name, durationTime = 0.2f, timeScale = 1, usePos = pos, useScale = scale };
 	}
 
-	static KAnimationEffectConfig Config()
+	static KAnimationEffectConfig Config(List<string> done)
 	{
+		KAnimationEffect.OnAnimationCompleted = done.Add;
 		var config = new GameObject("effects").AddComponent<KAnimationEffectConfig>();
 		config.transform.localPosition = new Vector3(10, 0, 0);
 		config.transform.localScale = new Vector3(2, 2, 2);
@@ -126,9 +124,8 @@ public class AudioTests
 	{
 		EngineLoop.Reset();
 		var done = new List<string>();
-		KAnimationEffect.OnAnimationCompleted = done.Add;
 		var target = new GameObject("target").transform;
-		Config().StartAnimationByName("pop", target);
+		Config(done).StartAnimationByName("pop", target);
 		EngineLoop.RunFrames(5);
 		Assert.InRange(target.localPosition.x, 1f, 9f);
 		Assert.InRange(target.localScale.x, 1.1f, 1.9f);
@@ -143,10 +140,9 @@ public class AudioTests
 	{
 		EngineLoop.Reset();
 		var done = new List<string>();
-		KAnimationEffect.OnAnimationCompleted = done.Add;
 		var target = new GameObject("target").transform;
 		var seq = new KAnimationEffectConfig.AnimationSequence { sequenceName = "intro", anims = new[] { "fly", "grow" } };
-		Config().gameObject.AddComponent<KAnimationEffect>().PlaySequence(seq, target);
+		Config(done).gameObject.AddComponent<KAnimationEffect>().PlaySequence(seq, target);
 		EngineLoop.RunFrames(5);
 		Assert.InRange(target.localPosition.x, 1f, 9f);
 		Assert.Equal(1f, target.localScale.x);

@@ -17,7 +17,7 @@ public class KGameSource{
 
 	public GameObject gameObject;
 
-	// built by the scene's KBGMPlayManager: clips and modules from Resources, path cameras from the scene
+	// built by the scene's KBGMPlayManager: clips from Resources, path cameras from the scene
 	public KGameSource(GameObject go)
 	{
 		gameObject = go;
@@ -27,17 +27,6 @@ public class KGameSource{
 		pathCameras = new Dictionary<string, PathCamera>();
 		foreach (PathCamera camera in Object.FindObjectsOfType<PathCamera>())
 			pathCameras[camera.name] = camera;
-		petModules = LoadModules("Modules/Pet");
-		playerModules = LoadModules("Modules/Player");
-		systemModules = LoadModules("Modules/System");
-	}
-
-	static Dictionary<string, GameObject> LoadModules(string path)
-	{
-		var modules = new Dictionary<string, GameObject>();
-		foreach (GameObject module in Resources.LoadAll<GameObject>(path))
-			modules[module.name] = module;
-		return modules;
 	}
 	
 	public void PlaySound(string name, bool loop = false)

@@ -50,6 +50,7 @@ public class KPetManager : MonoBehaviour
 			{
 				if(!_petParamsDictionary.ContainsKey(strs[1])) continue;
 				petParams = _petParamsDictionary[strs[1]];
+				petParams.petPrefab.skillShootPrefab = t.gameObject;
 			}
 			else
 			{
@@ -58,8 +59,6 @@ public class KPetManager : MonoBehaviour
 				if(!_petParamsDictionary.ContainsKey(strs[0])) continue;
 				petParams = _petParamsDictionary[strs[0]];
 			}
-			if(strs[0].Equals("p"))
-				petParams.petPrefab.skillShootPrefab = t.gameObject;
 		}
 	}
 	

@@ -288,9 +288,8 @@ public class KPlayerModel : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Follows the target's mode group (state / 1000) as KPetModel does: inside the group's state
-	/// machine the mode is set; back at the base state after it, or once a state of the run groups
-	/// has played its length, the player runs (Walk) again.
+	/// As KPetModel: notes the mode group (state / 1000) while its state plays; back at the base
+	/// state after it, or after a run-group state's length, the player walks again.
 	/// </summary>
 	protected virtual void Update()
 	{

@@ -18,7 +18,6 @@ namespace Holoville.HOTween
 
 	public class TweenEvent
 	{
-		public ABSTweenComponent tween;
 		public object[] parms;
 	}
 
@@ -33,7 +32,7 @@ namespace Holoville.HOTween
 		internal object[] completeParms;
 		public T Delay(float d) { delay = d; return (T)this; }
 		public T TimeScale(float s) { timeScale = s; return (T)this; }
-		public T Loops(int n, LoopType t = LoopType.Restart) { loops = n; loopType = t; return (T)this; }
+		public T Loops(int n, LoopType t) { loops = n; loopType = t; return (T)this; }
 		public T UpdateType(UpdateType t) { updateType = t; return (T)this; }
 		public T OnComplete(TweenDelegate.TweenCallback f) { onComplete = f; return (T)this; }
 		public T OnComplete(TweenDelegate.TweenCallbackWParms f, params object[] p) { onCompleteW = f; completeParms = p; return (T)this; }
@@ -83,7 +82,7 @@ namespace Holoville.HOTween
 				Apply(duration, loop);
 				isComplete = true;
 				if (onComplete != null) onComplete();
-				if (onCompleteW != null) onCompleteW(new TweenEvent { tween = this, parms = completeParms });
+				if (onCompleteW != null) onCompleteW(new TweenEvent { parms = completeParms });
 				return;
 			}
 			Apply(p - loop * duration, loop);
@@ -209,14 +208,12 @@ namespace Holoville.HOTween
 		readonly List<(float start, ABSTweenComponent item)> items = new List<(float, ABSTweenComponent)>();
 		float total;
 
-		public Sequence(SequenceParms p = null)
+		public Sequence(SequenceParms p)
 		{
-			Init(p ?? new SequenceParms());
+			Init(p);
 			isPaused = true;
 			HOTween.Add(this);
 		}
-
-		public void Append(ABSTweenComponent t) { Insert(total, t); }
 
 		public void Insert(float time, ABSTweenComponent t)
 		{

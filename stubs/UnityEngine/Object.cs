@@ -98,6 +98,9 @@ namespace UnityEngine
 				foreach (Type need in new[] { r.m_Type0, r.m_Type1 })
 					if (need != null && GetComponent(need) == null) AddComponent(need);
 			Component c = (Component)Activator.CreateInstance(type, true);
+			// as the serializer leaves them, public array fields start empty, not null
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (f.FieldType.IsArray && !f.IsNotSerialized && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			c.gameObject = this;
 			comps.Add(c);
 			if (inScene && activeInHierarchy) EngineLoop.Wake(c);

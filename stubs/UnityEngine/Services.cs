@@ -16,11 +16,22 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object m) { Console.WriteLine(m); }
+		static string last;
+		static int repeats;
+		// like the console's Collapse: a message repeated frame after frame is counted, not printed again
+		static void Write(string line)
+		{
+			if (line == last) { repeats++; return; }
+			if (repeats > 0) Console.WriteLine("(the message above repeated " + repeats + " more times)");
+			last = line;
+			repeats = 0;
+			Console.WriteLine(line);
+		}
+		public static void Log(object m) { Write("" + m); }
 		public static void Log(object m, Object context) { Log(m); }
-		public static void LogWarning(object m) { Console.WriteLine("Warning: " + m); }
+		public static void LogWarning(object m) { Write("Warning: " + m); }
 		public static void LogWarning(object m, Object context) { LogWarning(m); }
-		public static void LogError(object m) { Console.WriteLine("Error: " + m); }
+		public static void LogError(object m) { Write("Error: " + m); }
 		public static void LogError(object m, Object context) { LogError(m); }
 		public static void LogErrorFormat(string f, params object[] a) { LogError(string.Format(f, a)); }
 		public static void LogException(Exception e) { LogError(e); }
