@@ -231,10 +231,6 @@ public sealed class KSpawnPool : MonoBehaviour
 
     private void OnEnable()
     {
-        if (this.preSpawnParams == null)
-        {
-            return;
-        }
         foreach (KSpawnPool.PreSpawnParams p in this.preSpawnParams)
         {
             this.DoPreSpawn(p.prefab, p.count);
