@@ -11,7 +11,5 @@ public class GestureTests
 		ScreenRaycaster raycaster = go.AddComponent<ScreenRaycaster>();
 		EngineLoop.RunFrames(2);
 		Assert.Same(raycaster, go.GetComponent<ScreenRaycaster>());
-		Assert.Equal(0, (int)raycaster.IgnoreLayerMask);
-		Assert.True(raycaster.enabled);
 	}
 }

@@ -37,7 +37,6 @@ public class KMovingForward : MonoBehaviour
 
     void OnDisable()
     {
-        this._timePassed = 0;
     }
 
     // Update is called once per frame

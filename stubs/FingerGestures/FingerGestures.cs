@@ -1,6 +1,4 @@
 // Stand-in for the FingerGestures library: the base types the project's gesture classes derive from.
-using UnityEngine;
-
 public abstract class Gesture
 {
 }
@@ -16,6 +14,6 @@ public class FingerGestures
 	}
 }
 
-public class PointCloudGestureTemplate : ScriptableObject
+public class PointCloudGestureTemplate
 {
 }

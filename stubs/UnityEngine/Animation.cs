@@ -15,8 +15,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public Dictionary<int, object> parameters = new Dictionary<int, object>();
-		public List<string> played = new List<string>();
+		Dictionary<int, object> parameters = new Dictionary<int, object>();
 		public float speed = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController;
 		int state;
@@ -24,41 +23,27 @@ namespace UnityEngine
 		public static int StringToHash(string name) { int h = 17; foreach (char c in name) h = h * 31 + c; return h; }
 		T Get<T>(int id) => parameters.TryGetValue(id, out object v) && v is T t ? t : default(T);
 		public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
-		public void SetInteger(int id, int v) { parameters[id] = v; }
-		public void SetFloat(string name, float v) { parameters[StringToHash(name)] = v; }
 		public void SetFloat(int id, float v) { parameters[id] = v; }
 		public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
-		public void SetBool(int id, bool v) { parameters[id] = v; }
-		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
-		public void SetTrigger(int id) { parameters[id] = true; }
 		public int GetInteger(string name) => Get<int>(StringToHash(name));
-		public int GetInteger(int id) => Get<int>(id);
-		public float GetFloat(string name) => Get<float>(StringToHash(name));
-		public float GetFloat(int id) => Get<float>(id);
 		public bool GetBool(string name) => Get<bool>(StringToHash(name));
-		public bool GetBool(int id) => Get<bool>(id);
-		public void Play(string name, int layer = -1, float normalizedTime = 0f) { played.Add(name); state = StringToHash(name); stateStart = Time.time; }
-		public void CrossFade(string name, float duration, int layer = -1, float normalizedTime = 0f) { Play(name); }
+		public void Play(string name, int layer = -1, float normalizedTime = 0f) { state = StringToHash(name); stateStart = Time.time; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { hash = state, time = (Time.time - stateStart) * speed };
 	}
 
 	public class AnimationState
 	{
-		public string name;
-		public float speed = 1f, time;
+		public float speed = 1f;
 	}
 
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public List<string> played = new List<string>();
-		public bool isPlaying { get; private set; }
 		public AnimationState this[string name]
 		{
-			get { if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name }; return s; }
+			get { if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState(); return s; }
 		}
-		public bool Play(string name) { played.Add(name); isPlaying = true; return true; }
-		public void CrossFade(string name) { Play(name); }
-		public void Stop() { isPlaying = false; }
+		public bool Play(string name) { played.Add(name); return true; }
 	}
 }

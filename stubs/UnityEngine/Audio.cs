@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
+	public enum AudioDataLoadState { Unloaded, Loaded }
 
 	public class AudioClip : Object
 	{
@@ -16,12 +16,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 		public List<AudioClip> played = new List<AudioClip>();
 		public void Play() { isPlaying = clip != null; if (clip != null) played.Add(clip); }
 		public void PlayOneShot(AudioClip c) { if (c != null) played.Add(c); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 		public void Stop() { isPlaying = false; }
 	}
 }

@@ -57,8 +57,7 @@ namespace UnityEngine
 			if (m == null) return;
 			try
 			{
-				object r = m.Invoke(c, null);
-				if (r is IEnumerator e && c is MonoBehaviour mb) Start(mb, e);
+				m.Invoke(c, null);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
@@ -99,7 +98,6 @@ namespace UnityEngine
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator e)
 		{
 			var co = new Coroutine { owner = owner, root = e };
-			co.stack.Push(e);
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -115,22 +113,10 @@ namespace UnityEngine
 		{
 			co.frame = Time.frameCount;
 			if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; return; }
-			if (co.wait is WaitForSeconds && Time.time < co.until - 1e-4f) return;
 			if (co.wait is WWW w && !w.Settle()) return;
-			if (co.wait is Coroutine c && !c.done) return;
-			while (co.stack.Count > 0 && !co.done)
-			{
-				IEnumerator e = co.stack.Peek();
-				bool more;
-				try { more = e.MoveNext(); }
-				catch (Exception ex) { Debug.LogException(ex); co.done = true; return; }
-				if (!more) { co.stack.Pop(); continue; }
-				co.wait = e.Current;
-				if (co.wait is IEnumerator inner) { co.stack.Push(inner); continue; }
-				if (co.wait is WaitForSeconds s) co.until = Time.time + s.seconds;
-				return;
-			}
-			co.done = true;
+			try { co.done = !co.root.MoveNext(); }
+			catch (Exception ex) { Debug.LogException(ex); co.done = true; }
+			co.wait = co.done ? null : co.root.Current;
 		}
 
 		internal static Object Clone(Object src)

@@ -4,18 +4,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-	}
+	public struct Ray { }
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Transform transform => collider == null ? null : collider.transform;
 	}
 
 	public class Collider : Component
@@ -25,19 +20,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 	}
 
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = -1)
-		{
-			return Raycast(origin, direction, out RaycastHit hit, maxDistance, layerMask);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = -1)
-		{
-			return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
-		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = -1)
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
@@ -45,9 +32,8 @@ namespace UnityEngine
 			foreach (BoxCollider b in EngineLoop.objects.Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0).SelectMany(g => g.GetComponents<BoxCollider>()))
 			{
 				if (!b.enabled) continue;
-				Vector3 s = b.transform.lossyScale, c = b.transform.position + Vector3.Scale(b.center, s), h = Vector3.Scale(b.size, s) / 2;
+				Vector3 s = b.transform.lossyScale, c = b.transform.position, h = Vector3.Scale(b.size, s) / 2;
 				float tmin = 0, tmax = maxDistance;
-				int axis = -1;
 				bool miss = false;
 				for (int i = 0; i < 3 && !miss; i++)
 				{
@@ -55,14 +41,12 @@ namespace UnityEngine
 					if (Math.Abs(d[i]) < 1e-8f) { miss = origin[i] < lo || origin[i] > hi; continue; }
 					float t1 = (lo - origin[i]) / d[i], t2 = (hi - origin[i]) / d[i];
 					if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
-					if (t1 > tmin) { tmin = t1; axis = i; }
+					tmin = Math.Max(tmin, t1);
 					tmax = Math.Min(tmax, t2);
 					miss = tmin > tmax;
 				}
 				if (miss || tmin >= hit.distance) continue;
-				Vector3 n = Vector3.zero;
-				if (axis >= 0) n[axis] = -Math.Sign(d[axis]);
-				hit = new RaycastHit { point = origin + d * tmin, distance = tmin, normal = n, collider = b };
+				hit = new RaycastHit { point = origin + d * tmin, distance = tmin, collider = b };
 			}
 			return hit.collider != null;
 		}
@@ -76,16 +60,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
-		public float orthographicSize = 5f, fieldOfView = 60f, depth;
+		public float orthographicSize = 5f, fieldOfView = 60f;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public static Camera main
-		{
-			get
-			{
-				var cams = EngineLoop.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToList();
-				return cams.FirstOrDefault(c => c.tag == "MainCamera") ?? cams.FirstOrDefault();
-			}
-		}
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 v = transform.InverseTransformPoint(p);

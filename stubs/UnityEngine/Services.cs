@@ -28,14 +28,12 @@ namespace UnityEngine
 			Console.WriteLine(line);
 		}
 		public static void Log(object m) { Write("" + m); }
-		public static void Log(object m, Object context) { Log(m); }
 		public static void LogWarning(object m) { Write("Warning: " + m); }
 		public static void LogWarning(object m, Object context) { LogWarning(m); }
 		public static void LogError(object m) { Write("Error: " + m); }
 		public static void LogError(object m, Object context) { LogError(m); }
 		public static void LogErrorFormat(string f, params object[] a) { LogError(string.Format(f, a)); }
 		public static void LogException(Exception e) { LogError(e); }
-		public static void LogException(Exception e, Object context) { LogError(e); }
 	}
 
 	public static class PlayerPrefs
@@ -48,7 +46,6 @@ namespace UnityEngine
 		public static void SetInt(string k, int v) { prefs[k] = v; }
 		public static void SetFloat(string k, float v) { prefs[k] = v; }
 		public static void SetString(string k, string v) { prefs[k] = v; }
-		public static bool HasKey(string k) => prefs.ContainsKey(k);
 		public static void DeleteKey(string k) { prefs.Remove(k); }
 		public static void Save() { } // kept in memory: nothing to write
 	}
@@ -62,7 +59,6 @@ namespace UnityEngine
 			registry[path] = asset;
 		}
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type type)
 		{
 			if (registry.TryGetValue(path, out Object o)) return As(o, type);
@@ -126,18 +122,10 @@ namespace UnityEngine
 	{
 		public byte[] bytes { get; }
 		public string text => System.Text.Encoding.UTF8.GetString(bytes);
-		public TextAsset(string text) { bytes = System.Text.Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(byte[] b) { bytes = b; }
 	}
 
-	public enum KeyCode
-	{
-		None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift, Mouse0 = 323
-	}
+	public enum KeyCode { A, D, S, W, UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0 }
 
 	public static class Input
 	{
@@ -147,7 +135,6 @@ namespace UnityEngine
 		internal static void BeginFrame() { down = next; next = new HashSet<KeyCode>(); }
 		internal static void Clear() { next.Clear(); down.Clear(); mousePosition = Vector3.zero; }
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetKey(KeyCode key) => down.Contains(key);
 		public static bool GetMouseButton(int b) => down.Contains(KeyCode.Mouse0 + b);
 	}
 }

@@ -1,13 +1,10 @@
 // Stand-in for the Unity engine API (UnityEngine): the Transform hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform _parent;
 		internal List<Transform> children = new List<Transform>();
@@ -17,25 +14,24 @@ namespace UnityEngine
 
 		internal Transform() { }
 
-		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
+		public Transform parent
 		{
-			Vector3 pos = position; Quaternion rot = rotation; Vector3 s = lossyScale;
-			if (_parent != null) _parent.children.Remove(this);
-			_parent = p;
-			if (p != null) p.children.Add(this);
-			if (!worldPositionStays) return;
-			position = pos; rotation = rot;
-			Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-			localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
+			get { return _parent; }
+			set
+			{
+				Vector3 pos = position; Quaternion rot = rotation; Vector3 s = lossyScale;
+				if (_parent != null) _parent.children.Remove(this);
+				_parent = value;
+				if (value != null) value.children.Add(this);
+				position = pos; rotation = rot;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
+				localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
+			}
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-		public Transform root => _parent == null ? this : _parent.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -56,10 +52,6 @@ namespace UnityEngine
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -68,21 +60,7 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
 
-		public void Translate(Vector3 d, Space space = Space.Self) { position += space == Space.Self ? rotation * d : d; }
-		public void Translate(float x, float y, float z, Space space = Space.Self) { Translate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 euler, Space space = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z, Space space = Space.Self) { Rotate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 axis, float angle, Space space = Space.Self)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (space == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
+		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
 		public new T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 		public new T[] GetComponentsInChildren<T>(bool includeInactive = false)

@@ -11,11 +11,8 @@ namespace UnityEngine
 		readonly Task task;
 		byte[] _bytes = new byte[0];
 		string _error;
-		public string url { get; }
-		public WWW(string url) : this(url, null) { }
 		public WWW(string url, byte[] postData)
 		{
-			this.url = url;
 			task = Task.Run(async () =>
 			{
 				try
