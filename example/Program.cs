@@ -41,7 +41,9 @@ static class Program
 		managers.AddComponent<KAnimationEffectConfig>();
 		managers.AddComponent<KShop>();
 		GameObject funcs = new GameObject("Funcs");
-		funcs.AddComponent<KFuncBonusStar>();
+		KFuncBonusStar star = funcs.AddComponent<KFuncBonusStar>();
+		star.detectingObject = new GameObject("detecting");
+		star.detectTransformObject = new GameObject("detectTransform");
 		funcs.AddComponent<KFuncBonusTime>();
 		funcs.AddComponent<KFuncMagnet>();
 		funcs.AddComponent<KFuncManager>();

@@ -136,6 +136,23 @@ public class AudioTests
 	}
 
 	[Fact]
+	public void NamedEffectFadesAWidgetsAlphaAndColour()
+	{
+		EngineLoop.Reset();
+		var config = Config(new List<string>());
+		var fade = Anim("fade", false, false);
+		fade.useAlpha = fade.useColor = true;
+		fade.alpha = 0.25f;
+		config.animations = new[] { fade };
+		var label = new GameObject("label").AddComponent<UILabel>();
+		config.StartAnimationByName("fade", label);
+		EngineLoop.RunFrames(5);
+		Assert.InRange(label.alpha, 0.3f, 0.95f);
+		EngineLoop.RunFrames(20);
+		Assert.Equal(0.25f, label.color.a);
+	}
+
+	[Fact]
 	public void SequencePlaysItsPartsInOrder()
 	{
 		EngineLoop.Reset();

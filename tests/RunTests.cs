@@ -179,22 +179,35 @@ public class RunTests
 	}
 
 	[Fact]
-	public void ObstacleHitCostsHpOrEndsTheRunByItsKind()
+	public void ItemsInTheWayAreCollectedAndObstaclesCostHpOrEndTheRunByKind()
 	{
 		EngineLoop.Reset();
 		KGameModeRelay mode = StartRelay();
-		KItemObstacle obstacle = new GameObject("wall").AddComponent<KItemObstacle>();
+		int coins = KPointManager.point.gameCoin;
+		Item(KItemCollectable.ItemType.Coin, Ahead(1));
 		float hp = KPlayer.Instance.hpCur;
-		mode.HitPlayer(obstacle);
-		Assert.Equal(hp - 30, KPlayer.Instance.hpCur, 3);
+		Obstacle(KIGameMode.GameOverType.Hit, Ahead(2));
+		EngineLoop.RunFrames(60);
+		Assert.Equal(coins + 1, KPointManager.point.gameCoin);
+		Assert.InRange(hp - KPlayer.Instance.hpCur, 30, 32);
 		Assert.False(mode.isGameOver);
 
-		obstacle.gameOverType = KIGameMode.GameOverType.Hole;
 		mode.IgnoreHole(1);
-		mode.HitPlayer(obstacle);
+		Obstacle(KIGameMode.GameOverType.Hole, Ahead(0.5f));
+		EngineLoop.RunFrames(30);
 		Assert.False(mode.isGameOver);
 		mode.RemoveSkillEffect(KIGameMode.SkillEffectName.IgnoreHole);
-		mode.HitPlayer(obstacle);
+		Obstacle(KIGameMode.GameOverType.Hole, Ahead(0.5f));
+		EngineLoop.RunFrames(30);
 		Assert.True(mode.isGameOver);
+	}
+
+	static Vector3 Ahead(float x) { return KPlayer.Instance.transform.position + new Vector3(x, 0, 0); }
+
+	static void Obstacle(KIGameMode.GameOverType type, Vector3 at)
+	{
+		KItemObstacle obstacle = new GameObject("obstacle").AddComponent<KItemObstacle>();
+		obstacle.gameOverType = type;
+		obstacle.transform.position = at;
 	}
 }

@@ -71,9 +71,10 @@ public class ShopTests : IDisposable
 		KShopPet dog = Product<KShopPet>("Pet-Dog", 401);
 		KShopEgg egg = Product<KShopEgg>("Egg-Pet", 301);
 		KShopPack life = Product<KShopPack>("Pack-Life", 203);
-		egg.giveItems = new KShopProduct[] { magnet, dog };
-		egg.giveItemWeights = new[] { 0, 1 };
-		KShop shop = Shop(magnet, dog, egg, life);
+		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
+		egg.giveItems = new KShopProduct[] { magnet, dog, coins };
+		egg.giveItemWeights = new[] { 0, 1, 0 };
+		KShop shop = Shop(magnet, dog, egg, life, coins);
 		ServeAndSignIn();
 		Assert.Equal(0, Await(cb => shop.BuyProduct(magnet, cb)));
 		Assert.Equal(1, magnet.currentCount);
@@ -81,9 +82,12 @@ public class ShopTests : IDisposable
 		Assert.Equal(0, Await(cb => shop.BuyProduct(egg, cb)));
 		Assert.Same(dog, egg.openPet);
 		Assert.Equal(400, PlayerPrefs.GetInt("coin"));
+		egg.giveItemWeights = new[] { 0, 0, 1 };
+		egg.Hatch();
+		Assert.Equal(2400, PlayerPrefs.GetInt("coin"));
 		Assert.Equal(-3, Await(cb => shop.BuyProduct(life, cb)));
 		Assert.Equal(0, life.currentCount);
-		Assert.Equal(400, PlayerPrefs.GetInt("coin"));
+		Assert.Equal(2400, PlayerPrefs.GetInt("coin"));
 	}
 
 	[Fact]

@@ -117,6 +117,19 @@ public class KGameModeRelay : KIGameMode
 	
 	#region HitPlayer/CollectPlayer
 	
+	/// <summary>
+	/// 游戏中主角碰到(passed: 跑过)该位置时返回当前模式, 否则返回null
+	/// </summary>
+	public static KGameModeRelay Touch(Transform item, bool passed)
+	{
+		KGameModeRelay mode = Instance as KGameModeRelay;
+		if (mode == null || !mode.isInGame) {
+			return null;
+		}
+		Vector3 p = mode.main.transform.position;
+		return (passed ? p.x >= item.position.x : Vector3.Distance(p, item.position) <= mode.main.radius) ? mode : null;
+	}
+	
 	public void HitPlayer (KItemObstacle obstacle)
 	{
 		// 变大, 加速, 闪现时无敌; 忽视坑时坑无效
@@ -151,6 +164,7 @@ public class KGameModeRelay : KIGameMode
 			break;
 		}
 		KFuncMagnet.Instance.RemoveObjectFromAbsorbArray(collectItem);
+		collectItem.gameObject.SetActive(false);
 		Destroy(collectItem.gameObject);
 	}
 

@@ -18,4 +18,11 @@ public class KItemCollectable : MonoBehaviour
 	public KFuncBonusTime.BonusCharacter character;
 	public KSkillItem.playerSkillType skill;
 	public float duration;
+
+	void Update()
+	{
+		KGameModeRelay mode = KGameModeRelay.Touch(transform, false);
+		if (mode != null)
+			mode.CollectPlayer(this);
+	}
 }

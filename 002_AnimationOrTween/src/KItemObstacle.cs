@@ -6,4 +6,15 @@ using UnityEngine;
 public class KItemObstacle : MonoBehaviour
 {
 	public KIGameMode.GameOverType gameOverType = KIGameMode.GameOverType.Hit;
+	bool _hit;
+
+	void Update()
+	{
+		KGameModeRelay mode = _hit ? null : KGameModeRelay.Touch(transform, false);
+		if (mode != null)
+		{
+			_hit = true;
+			mode.HitPlayer(this);
+		}
+	}
 }

@@ -17,6 +17,7 @@ public class KShopEgg : KShopProduct
 	
 	public void GiveCoin(int count)
 	{
+		KPointManager.point.getValue(new System.Collections.Hashtable { { KNetPacket.coinKey, count } });
 		this._openIconNames.Add("coin");
 		this._openDescriptions.Add(count.ToString());
 	}

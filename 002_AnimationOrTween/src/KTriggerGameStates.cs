@@ -6,4 +6,15 @@ using UnityEngine;
 public class KTriggerGameStates : MonoBehaviour
 {
 	public KPlayerController.MoveType moveType;
+	bool _passed;
+
+	void Update()
+	{
+		KGameModeRelay mode = _passed ? null : KGameModeRelay.Touch(transform, true);
+		if (mode != null)
+		{
+			_passed = true;
+			mode.ChangeGameState(this);
+		}
+	}
 }

@@ -18,7 +18,9 @@ public class BetterList<T>
 public class UIWidget : MonoBehaviour
 {
 	public int width = 100, height = 100;
-	public Color color = Color.white;
+	Color mColor = Color.white;
+	public Color color { get { return mColor; } set { mColor = value; MarkAsChanged(); } }
+	public float alpha { get { return mColor.a; } set { mColor.a = value; MarkAsChanged(); } }
 	public BetterList<Vector3> verts = new BetterList<Vector3>();
 	public BetterList<Vector2> uvs = new BetterList<Vector2>();
 	public BetterList<Color32> cols = new BetterList<Color32>();

@@ -96,7 +96,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			// as the serializer leaves them, public array fields start empty, not null
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-				if (f.FieldType.IsArray && !f.IsNotSerialized && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				if (f.FieldType.IsArray && !f.IsDefined(typeof(NonSerializedAttribute)) && f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			c.gameObject = this;
 			comps.Add(c);
 			if (inScene && activeInHierarchy) EngineLoop.Wake(c);
