@@ -202,6 +202,19 @@ public class RunTests
 		Assert.True(mode.isGameOver);
 	}
 
+	[Fact]
+	public void PassingAGameStateTriggerChangesTheMoveMode()
+	{
+		EngineLoop.Reset();
+		StartRelay();
+		new GameObject("music").AddComponent<KBGMPlayManager>().bGMs = new[] { new AudioClip("run"), new AudioClip("slide") };
+		KTriggerGameStates trigger = new GameObject("trigger").AddComponent<KTriggerGameStates>();
+		trigger.moveType = KPlayerController.MoveType.Slider;
+		trigger.transform.position = Ahead(0.5f);
+		EngineLoop.RunFrames(30);
+		Assert.IsType<KMoveSlider>(KPlayer.Instance.kPlayerController.kIMove);
+	}
+
 	static Vector3 Ahead(float x) { return KPlayer.Instance.transform.position + new Vector3(x, 0, 0); }
 
 	static void Obstacle(KIGameMode.GameOverType type, Vector3 at)

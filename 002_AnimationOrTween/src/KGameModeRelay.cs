@@ -118,16 +118,17 @@ public class KGameModeRelay : KIGameMode
 	#region HitPlayer/CollectPlayer
 	
 	/// <summary>
-	/// 游戏中主角碰到(passed: 跑过)该位置时返回当前模式, 否则返回null
+	/// 游戏中主角第一次碰到(passed: 跑过)该位置时返回当前模式, 否则返回null
 	/// </summary>
-	public static KGameModeRelay Touch(Transform item, bool passed)
+	public static KGameModeRelay Touch(Transform item, bool passed, ref bool touched)
 	{
 		KGameModeRelay mode = Instance as KGameModeRelay;
-		if (mode == null || !mode.isInGame) {
+		if (touched || mode == null || !mode.isInGame) {
 			return null;
 		}
 		Vector3 p = mode.main.transform.position;
-		return (passed ? p.x >= item.position.x : Vector3.Distance(p, item.position) <= mode.main.radius) ? mode : null;
+		touched = passed ? p.x >= item.position.x : Vector3.Distance(p, item.position) <= mode.main.radius;
+		return touched ? mode : null;
 	}
 	
 	public void HitPlayer (KItemObstacle obstacle)

@@ -18,10 +18,11 @@ public class KItemCollectable : MonoBehaviour
 	public KFuncBonusTime.BonusCharacter character;
 	public KSkillItem.playerSkillType skill;
 	public float duration;
+	bool _collected;
 
 	void Update()
 	{
-		KGameModeRelay mode = KGameModeRelay.Touch(transform, false);
+		KGameModeRelay mode = KGameModeRelay.Touch(transform, false, ref _collected);
 		if (mode != null)
 			mode.CollectPlayer(this);
 	}

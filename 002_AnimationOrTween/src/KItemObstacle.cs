@@ -10,11 +10,8 @@ public class KItemObstacle : MonoBehaviour
 
 	void Update()
 	{
-		KGameModeRelay mode = _hit ? null : KGameModeRelay.Touch(transform, false);
+		KGameModeRelay mode = KGameModeRelay.Touch(transform, false, ref _hit);
 		if (mode != null)
-		{
-			_hit = true;
 			mode.HitPlayer(this);
-		}
 	}
 }

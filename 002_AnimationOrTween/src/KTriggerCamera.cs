@@ -10,11 +10,8 @@ public class KTriggerCamera : MonoBehaviour
 
 	void Update()
 	{
-		KGameModeRelay mode = _passed ? null : KGameModeRelay.Touch(transform, true);
+		KGameModeRelay mode = KGameModeRelay.Touch(transform, true, ref _passed);
 		if (mode != null)
-		{
-			_passed = true;
 			mode.ChangeCameraState(this);
-		}
 	}
 }
