@@ -29,10 +29,15 @@ public class AudioTests
 		var go = new GameObject("music");
 		var mixer = go.AddComponent<KMusicMixer>();
 		go.AddComponent<KMusicTrack>().layerClips = new[] { new AudioClip("orc"), new AudioClip("warrior") };
-		var log = Output(() => { mixer.RequestMusic(new[] { new AudioClip("Intro_Layer.mp3"), new AudioClip("Outro.mp3") }); EngineLoop.RunFrames(3); });
-		int ia = log.IndexOf("Requested to play track: Intro_Layer"), ib = log.IndexOf("Requested to play track: Outro");
-		Assert.True(ia >= 0 && ib > ia);
-		Assert.Contains("Playing layer 0, orc", log);
+		Func<string, string, string> plays = (a, b) => {
+			var log = Output(() => { mixer.RequestMusic(new[] { new AudioClip(a + ".mp3"), new AudioClip(b + ".mp3") }); EngineLoop.RunFrames(3); });
+			int ia = log.IndexOf("Requested to play track: " + a), ib = log.IndexOf("Requested to play track: " + b);
+			Assert.True(ia >= 0 && ib > ia);
+			return log;
+		};
+		Assert.Contains("Playing layer 0, orc", plays("Intro_Layer", "Outro"));
+		// a request after the queue ran out plays all its clips
+		plays("Cave_Layer", "Sky_Layer");
 		Assert.Contains("Playing layer 1, warrior", Output(() => KMusicTrack.Instance.PlayLayerForProgress(0.35f)));
 	}
 

@@ -65,6 +65,12 @@ public class NetTests : IDisposable
 		Assert.Equal(1000, PlayerPrefs.GetInt("coin"));
 		Assert.Equal(5, PlayerPrefs.GetInt("life"));
 
+		// kMvn sends the password as typed
+		ChannelManager.channelManager.CurrentEnterChannelType = ChannelManager.SDKAttributes.ENTERCHANNEL.kMvn;
+		var codes = new[] { Await(cb => KUser.Login("alice", "pw", cb)).code, Await(cb => KUser.Login("alice", "wrong", cb)).code };
+		ChannelManager.channelManager.CurrentEnterChannelType = ChannelManager.SDKAttributes.ENTERCHANNEL.kDefault;
+		Assert.Equal(new int?[] { 0, -2 }, codes);
+
 		// an empty name registers a guest, logs it in and grants the beginner reward on top of the server's coins
 		Assert.Equal(0, Await(cb => KUser.Login("", "", cb)).code);
 		Assert.Equal("guest1002", KUser.accountName);

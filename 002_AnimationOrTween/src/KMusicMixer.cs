@@ -65,7 +65,7 @@ public class KMusicMixer : MonoBehaviour
             m_lastPlayedMusic.repeats--;
             Debug.Log("Repeat count is higher than 1 (" + m_lastPlayedMusic.repeats + "), decrementing and NOT removing music from queue: " + m_lastPlayedMusic.musicClip.name);
         }
-        else if (m_musicQueue.Count > 0 && this.m_lastPlayedMusic.musicClip != null)
+        else if (m_musicQueue.Count > 0 && m_musicQueue[0] == this.m_lastPlayedMusic)
         {
             // remove the music that was just completed
             m_musicQueue.RemoveAt(0);

@@ -102,9 +102,9 @@ public class GameServer
 				accounts.Add(acc);
 				r["account_passwd"] = pw;
 				break;
-			case 10000:	// login
+			case 10000:	// login: name + password with a "control" hash, or on kMvn the password as typed and no hash
 				acc = accounts.Find(a => a.name == name);
-				if (acc == null || acc.pswd != pswd) return -2;
+				if (acc == null || acc.pswd != (d["control"] == null ? name : "") + pswd) return -2;
 				r["is_new"] = acc.exp == 0 && acc.highScore == 0 ? 1 : 0;
 				break;
 		}
