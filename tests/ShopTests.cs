@@ -95,16 +95,22 @@ public class ShopTests : IDisposable
 	{
 		EngineLoop.Reset();
 		KShopProp magnet = Product<KShopProp>("Prop-Magnet", 101);
-		KShop shop = Shop(magnet);
+		KShopPlayer runner = Product<KShopPlayer>("Player-Runner", 1);
+		KShop shop = Shop(magnet, runner);
 		ServeAndSignIn();
 		Assert.Equal(0, Await(cb => shop.UpgradeProduct(magnet, cb)));
 		Assert.Equal("Magnet lasts 8 seconds", magnet.description);
 		Assert.Equal(900, PlayerPrefs.GetInt("coin"));
-		Assert.Equal(0, Await(cb => shop.UpgradeFullProduct(magnet, cb)));
-		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
+		Assert.Equal(0, Await(cb => shop.UpgradeFullProduct(runner, cb)));
+		Assert.Equal("Runs faster", runner.description);
 		Assert.Equal(500, PlayerPrefs.GetInt("coin"));
-		Assert.Equal(-5, Await(cb => shop.UpgradeProduct(magnet, cb)));
+		Assert.Equal(0, Await(cb => shop.UpgradeProduct(magnet, cb)));
 		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
+		// at the top level (the server's is higher) the shop refuses and sends nothing
+		Assert.Equal(-5, Await(cb => shop.UpgradeProduct(magnet, cb)));
+		Assert.Equal(-5, Await(cb => shop.UpgradeFullProduct(magnet, cb)));
+		Assert.Equal("Magnet lasts 12 seconds", magnet.description);
+		Assert.Equal(400, PlayerPrefs.GetInt("coin"));
 	}
 
 	[Fact]
@@ -112,7 +118,14 @@ public class ShopTests : IDisposable
 	{
 		EngineLoop.Reset();
 		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
-		KShop shop = Shop(coins);
+		KShopPack gift = Product<KShopPack>("Pack-Gift", 204);
+		KShop shop = Shop(coins, gift);
+		ServeAndSignIn();
+		// BuyProduct sends a real-money product to billing, not to the server's coin buy
+		Assert.Equal(1, Await(cb => shop.BuyProduct(gift, cb)));
+		Assert.Equal("204", KyBuyManager.lastProduct);
+		Assert.Equal(0, gift.currentCount);
+		Assert.Equal(1000, PlayerPrefs.GetInt("coin"));
 		int code = -1;
 		shop.BuyRmbProduct(coins, (c, e) => code = c);
 		Assert.Equal("201", KyBuyManager.lastProduct);

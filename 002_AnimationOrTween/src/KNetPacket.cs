@@ -33,7 +33,7 @@ public class KNetPacket
     public const string effectKey = "effect";
     public const string dayKey = "day";
 
-    private static Dictionary<int, string> _errorTable = new Dictionary<int, string>(){
+    public static Dictionary<int, string> _errorTable = new Dictionary<int, string>(){
         {-1, "网络异常，请检查网络连接后重试。"},
         {-2, "账号或密码错误。"},
         {-3, "金币或宝石不足。"},
@@ -45,6 +45,7 @@ public class KNetPacket
     {
         None = 0,
         Net = -1,
+        Refused = -5,
 
         NotNeedRetry = 0,
     }

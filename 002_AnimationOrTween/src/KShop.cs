@@ -154,6 +154,11 @@ public class KShop : MonoBehaviour
 	/// </summary>
 	public void BuyProduct(KShopProduct product, Action<int, string> callback)
 	{
+		if (product.productInfo.moneyType == KShopProduct.MoneyType.Rmb)
+		{
+			this.BuyRmbProduct(product, callback);
+			return;
+		}
 		this._buyCallback = callback;
 		this._buyingProduct = product;
 		KPacketBuy.BuyType buyType = KPacketBuy.BuyType.Prop;
@@ -217,22 +222,28 @@ public class KShop : MonoBehaviour
 	public void UpgradeProduct(KShopUpgradeProduct product, Action<int, string> callback)
 	{
 		this._upgradeCallback = callback;
-		KUser.Upgrade(KShop.UpgradeType(product, 0), product.id, (code, error) => this.FinishUpgradeProduct(product, code, error));
+		KShop.Upgrade(product, 0, (code, error) => this.FinishUpgradeProduct(product, code, error));
 	}
 	
 	public void UpgradeFullProduct(KShopUpgradeProduct product, Action<int, string> callback)
 	{
 		this._upgradeCallback = callback;
-		KUser.Upgrade(KShop.UpgradeType(product, 1), product.id, (code, error) => this.FinishUpgradeFullProduct(product, code, error));
+		KShop.Upgrade(product, 1, (code, error) => this.FinishUpgradeFullProduct(product, code, error));
 	}
 	
 	/// <summary>
-	/// Each Full upgrade type follows its one-level type.
+	/// Each Full upgrade type follows its one-level type. At the top level nothing is sent and the
+	/// upgrade is answered Refused.
 	/// </summary>
-	private static KPacketUpgrade.UpgradeType UpgradeType(KShopUpgradeProduct product, int full)
+	private static void Upgrade(KShopUpgradeProduct product, int full, Action<int, string> finish)
 	{
+		if (product.isMaxLevel)
+		{
+			finish((int)KNetPacket.ErrorCode.Refused, KNetPacket._errorTable[(int)KNetPacket.ErrorCode.Refused]);
+			return;
+		}
 		KPacketUpgrade.UpgradeType type = product is KShopPet ? KPacketUpgrade.UpgradeType.Pet : product is KShopPlayer ? KPacketUpgrade.UpgradeType.Player : KPacketUpgrade.UpgradeType.Prop;
-		return type + full;
+		KUser.Upgrade(type + full, product.id, finish);
 	}
 	
 	public void FinishUpgradeProduct(KShopProduct product, int code, string error)

@@ -13,9 +13,10 @@ public class KShopUpgradeProduct : KShopProduct
     public KShopUpgradeProduct.LevelInfo[] levelInfos;
     private int _currLevel;
     private int _maxLevel;
+    public bool isMaxLevel { get { return this._currLevel >= this._maxLevel; } }
     /// <summary>
     /// There is no bound check here. LoadLevel indexes levelInfos with the new level, so callers
-    /// must stay within 0.._maxLevel.
+    /// stay within 0.._maxLevel: at isMaxLevel the shop refuses the upgrade and sends nothing.
     /// </summary>
     public void Upgrade()
     {

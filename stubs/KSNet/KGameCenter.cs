@@ -1,3 +1,4 @@
+// Stand-in for the KSNet network library's game-center client (KGameCenter): keeps each player-update packet in sent and calls back at once; nothing reaches a server.
 using System.Collections.Generic;
 using KSNet;
 

@@ -1,3 +1,4 @@
+// Stand-in for the KSNet library's role update (kRole) carried in a player-update packet.
 namespace KSNet
 {
 	public class kRole

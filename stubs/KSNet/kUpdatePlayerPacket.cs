@@ -1,3 +1,4 @@
+// Stand-in for the KSNet library's player-update packet (kUpdatePlayerPacket): its roles and the callback run once the game center has it.
 using System;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+// Stand-in for the KSNet library's kinds of role update (eRoleUpdateValType).
 namespace KSNet
 {
 	public enum eRoleUpdateValType

@@ -1,3 +1,4 @@
+// Stand-in for the KSNet game center's player record (kPlayerBase): id, role, name, score and icon.
 using KSNet;
 
 public class kPlayerBase
