@@ -12,6 +12,8 @@ static class Program
 		// blank placeholders for the art the scene and prefabs would bring
 		foreach (string clip in new[] { "bgm_Layer", "bgm_Layer1", "bgm_Layer2", "bgm_Layer3", "bgm_Layer4" })
 			Resources.Register("Sounds/" + clip, new AudioClip(clip));
+		for (int i = 0; i < 9; i++)
+			Resources.Register("BGM/bgm" + i, new AudioClip("bgm" + i));
 		GameObject players = new GameObject("Player");
 		KPlayer prefab = Player("Roboy2_IN_Lib");
 		prefab.playerPro = new KCharacterPropertyItem { hp = 30 };
@@ -37,7 +39,7 @@ static class Program
 		managers.AddComponent<KNetProcessor>();
 		managers.AddComponent<KMusicMixer>();
 		managers.AddComponent<KMusicTrack>().layerClips = Resources.LoadAll<AudioClip>("Sounds");
-		managers.AddComponent<KBGMPlayManager>();
+		managers.AddComponent<KBGMPlayManager>().bGMs = Resources.LoadAll<AudioClip>("BGM");
 		managers.AddComponent<KAnimationEffectConfig>();
 		managers.AddComponent<KShop>();
 		GameObject funcs = new GameObject("Funcs");
@@ -64,8 +66,6 @@ static class Program
 		controller.gravity = 30;
 		controller.speed = 8;
 		controller.speedMax = 10;
-		KPlayerManager.Instance.fillPlayerSkill(player);
-		KPetManager.Instance.fillPetSkill(player.kPet);
 
 		// the start button
 		KGameModeManager.Instance.StartMode(KGameModeManager.GameMode.Relay);

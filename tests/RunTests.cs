@@ -4,25 +4,31 @@ using Xunit;
 
 public class RunTests
 {
-	// The scene as the program builds it: a player, the bonus functions and the mode manager.
+	// The scene as the program builds it: the player's prefab with its stats, a player, the bonus
+	// functions, the player manager and the mode manager.
 	static KGameModeRelay StartRelay()
 	{
+		GameObject prefab = new GameObject("prefab");
+		prefab.AddComponent<BoxCollider>();
+		KPlayer pro = prefab.AddComponent<KPlayer>();
+		pro.playerName = "p";
+		pro.playerPro = new KCharacterPropertyItem { hp = 100, hpLossPerSecond = 1, hpHitLossRatio = 0.3f, bounsTime = 1 };
+		Resources.Register("KPlayerAssets/Player", prefab);
+		Resources.Register("KPlayerAssets/PlayerModel/Roboy2_IN_Lib", new GameObject("model"));
 		GameObject p = new GameObject("player");
 		p.AddComponent<BoxCollider>();
 		p.AddComponent<KPlayerController>().testDir = new GameObject("dir");
 		GameObject model = new GameObject("model");
 		model.AddComponent<Animator>();
 		model.AddComponent<KPlayerModel>().transform.parent = p.transform;
-		KPlayer player = p.AddComponent<KPlayer>();
-		player.hpMax = player.hpCur = 100;
-		player.hpLossPerSecond = 1;
-		player.hpHitLossRatio = 0.3f;
+		p.AddComponent<KPlayer>().playerName = "p";
 		GameObject f = new GameObject("func");
 		f.AddComponent<KFuncBonusStar>();
 		f.AddComponent<KFuncBonusTime>();
 		f.AddComponent<KFuncMagnet>();
 		f.AddComponent<KFuncManager>();
-		new GameObject("mode").AddComponent<KGameModeManager>();
+		new GameObject("mode").AddComponent<KGameModeManager>().gameObject.AddComponent<KPlayerManager>();
+		EngineLoop.RunFrames(1);
 		KGameModeManager.Instance.StartMode(KGameModeManager.GameMode.Relay);
 		return (KGameModeRelay)KIGameMode.Instance;
 	}
@@ -102,7 +108,6 @@ public class RunTests
 	{
 		EngineLoop.Reset();
 		KGameModeRelay mode = StartRelay();
-		KFuncBonusTime.Instance.durationOfBonusTime = 1;
 		int raised = 0;
 		Action onBonus = () => raised++;
 		KFuncBonusTime.BonusTimeEvent += onBonus;
@@ -117,8 +122,9 @@ public class RunTests
 			KFuncBonusTime.BonusTimeEvent -= onBonus;
 		}
 		Assert.Equal(1, raised);
+		EngineLoop.RunFrames(45);
 		Assert.True(mode.pauseHP);
-		EngineLoop.RunFrames(60);
+		EngineLoop.RunFrames(10);
 		Assert.False(mode.pauseHP);
 	}
 
@@ -147,14 +153,26 @@ public class RunTests
 	{
 		EngineLoop.Reset();
 		KGameModeRelay mode = StartRelay();
+		KFuncMagnet.Instance.attractSpeed = 20;
+		KFuncBonusStar bonus = KFuncBonusStar.Instance;
+		bonus.detectingObject = bonus.detectTransformObject = new GameObject("detect");
+		bonus.comboDuration_Star = 1;
+		bonus.comboValue_Star = 2;
 		EngineLoop.RunFrames(5);
+		mode.Magnet(1, 3);
+		bonus.startStarBonus();
 		mode.PauseGame();
+		KItemCollectable star = Item(KItemCollectable.ItemType.Star, Ahead(0) + new Vector3(0, 2.5f, 0));
+		star.value = 5;
 		float dis = mode.moveDistence, hp = KPlayer.Instance.hpCur;
-		EngineLoop.RunFrames(10);
+		EngineLoop.RunFrames(100);
 		Assert.Equal(dis, mode.moveDistence);
 		Assert.Equal(hp, KPlayer.Instance.hpCur);
+		Assert.False(star == null);
 		mode.PlayGame();
-		EngineLoop.RunFrames(5);
+		EngineLoop.RunFrames(20);
+		Assert.True(star == null);
+		Assert.Equal(10, KGameUI.Instance.kScoreController.kScore.score);
 		Assert.True(mode.moveDistence > dis);
 		Assert.True(KPlayer.Instance.hpCur < hp);
 	}

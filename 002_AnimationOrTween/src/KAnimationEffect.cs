@@ -19,7 +19,8 @@ public class KAnimationEffect : MonoBehaviour
 	public void PlaySequence(KAnimationEffectConfig.AnimationSequence s, Component c)
 	{
 		var sequence = new Sequence(new SequenceParms().Loops(s.loops, s.loopType).OnComplete(CompleteAnimation, s.sequenceName));
-		foreach (var name in s.anims) {
+		foreach (var name in s.anims)
+		{
 			float start = sequence.duration;
 			foreach (var t in Tweens(KAnimationEffectConfig.Instance.GetAnimationByName(name), c))
 				sequence.Insert(start, t);
@@ -36,10 +37,12 @@ public class KAnimationEffect : MonoBehaviour
 		if (ap.useRot) p.Prop("localRotation", transform.localRotation, ap.isRelative);
 		if (ap.useScale) p.Prop("localScale", transform.localScale, ap.isRelative);
 		tweens.Add(Tween(c.transform, ap, p));
-		if (ap.useAlpha || ap.useColor) {
+		if (ap.useAlpha || ap.useColor)
+		{
 			p = Parms(ap);
 			if (ap.useAlpha) p.Prop("alpha", ap.alpha, ap.isRelative);
-			if (ap.useColor) {
+			if (ap.useColor)
+			{
 				var color = (Color)c.GetType().GetProperty("color").GetValue(c, null);
 				color.a = ap.alpha;
 				p.Prop("color", color, ap.isRelative);

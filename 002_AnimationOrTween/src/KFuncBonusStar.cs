@@ -59,6 +59,10 @@ public class KFuncBonusStar : KFunc
 	}
 	
 	void FixedUpdate () {
+		// combos and their times hold while the mode is not in game (not started, paused, over)
+		if (KIGameMode.Instance == null || !KIGameMode.Instance.isInGame) {
+			return;
+		}
 		_bonusDuration_Star -= Time.fixedDeltaTime;
 		_bonusDuration_Coin -= Time.fixedDeltaTime;
 		_objectChangingDuration -= Time.fixedDeltaTime;

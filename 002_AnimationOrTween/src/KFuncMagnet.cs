@@ -66,7 +66,8 @@ public class KFuncMagnet : KFunc
 
     void FixedUpdate()
     {
-        if (!_enableInfinityTime && _attractDuration <= 0)
+        // holds, with its time, while the mode is not in game (paused, over)
+        if ((!_enableInfinityTime && _attractDuration <= 0) || !KIGameMode.Instance.isInGame)
         {
             return;
         }

@@ -40,6 +40,9 @@ public class KGameModeRelay : KIGameMode
 	public override void startMode ()
 	{
 		main = KPlayer.Instance;
+		// 主角和宠物拿到装载的属性; 字母集齐时的加时取主角的bounsTime
+		KPlayerManager.Instance.fillPlayerSkill(main);
+		KFuncBonusTime.Instance.durationOfBonusTime = main.bounsTime;
 		// 接力的伙伴: 复制主角的控制参数, 暂停待命
 		pair = Instantiate(main.gameObject).GetComponent<KPlayer>();
 		KPlayer.Instance = main;
@@ -51,6 +54,7 @@ public class KGameModeRelay : KIGameMode
 		// 宠物跟随主角
 		if (main.kPet != null)
 		{
+			KPetManager.Instance.fillPetSkill(main.kPet);
 			main.kPet.kPlayer = main;
 			main.kPet.startRun = true;
 		}
@@ -93,10 +97,12 @@ public class KGameModeRelay : KIGameMode
 	public override void PauseGame(bool pausePlayer = true, bool pauseCamera = true)
 	{
 		isInGame = false;
-		if (pausePlayer) {
+		if (pausePlayer)
+		{
 			main.SetPause(true);
 		}
-		if (pauseCamera) {
+		if (pauseCamera)
+		{
 			HOTween.Pause();
 		}
 	}
@@ -123,7 +129,8 @@ public class KGameModeRelay : KIGameMode
 	public static KGameModeRelay Touch(Transform item, bool passed, ref bool touched)
 	{
 		KGameModeRelay mode = Instance as KGameModeRelay;
-		if (touched || mode == null || !mode.isInGame) {
+		if (touched || mode == null || !mode.isInGame)
+		{
 			return null;
 		}
 		Vector3 p = mode.main.transform.position;
@@ -134,13 +141,17 @@ public class KGameModeRelay : KIGameMode
 	public void HitPlayer (KItemObstacle obstacle)
 	{
 		// 变大, 加速, 闪现时无敌; 忽视坑时坑无效
-		if (main.isBigger || main.isSpeedUp || main.isFlash || (main.isIgnoreHole && obstacle.gameOverType == KIGameMode.GameOverType.Hole)) {
+		if (main.isBigger || main.isSpeedUp || main.isFlash || (main.isIgnoreHole && obstacle.gameOverType == KIGameMode.GameOverType.Hole))
+		{
 			return;
 		}
-		if (obstacle.gameOverType == KIGameMode.GameOverType.Hit) {
+		if (obstacle.gameOverType == KIGameMode.GameOverType.Hit)
+		{
 			main.PlayAnimation(KPlayerModel.AnimatorState.HitLeft);
 			DamageHP(main);
-		} else {
+		}
+		else
+		{
 			StartGameOver(obstacle.gameOverType);
 		}
 	}
@@ -150,7 +161,8 @@ public class KGameModeRelay : KIGameMode
 	public void CollectPlayer(KItemCollectable collectItem)
 	{
 		KFuncBonusStar bonus = KFuncBonusStar.Instance;
-		switch (collectItem.itemType) {
+		switch (collectItem.itemType)
+		{
 		case KItemCollectable.ItemType.Coin:
 			KPointManager.point.gameCoin += (int)(collectItem.value * (bonus.isCoinBonusOn ? bonus.comboValue_Coin : 1));
 			break;
@@ -171,7 +183,8 @@ public class KGameModeRelay : KIGameMode
 
 	void UseSkill(KItemCollectable item)
 	{
-		switch (item.skill) {
+		switch (item.skill)
+		{
 		case KSkillItem.playerSkillType.SpeedUp: SpeedUp(item.duration); break;
 		case KSkillItem.playerSkillType.Bigger: Bigger(item.duration); break;
 		case KSkillItem.playerSkillType.Magnet: Magnet(item.duration, item.value); break;
@@ -192,9 +205,12 @@ public class KGameModeRelay : KIGameMode
 	public void ChangeCameraState(KTriggerCamera kTriggerCamera)
 	{
 		targetCameraState = kTriggerCamera.cameraState;
-		if (string.IsNullOrEmpty(targetCameraState)) {
+		if (string.IsNullOrEmpty(targetCameraState))
+		{
 			NextFeatureCamera();
-		} else {
+		}
+		else
+		{
 			KGameSource.Instance.pathCamera = KGameSource.Instance.pathCameras[targetCameraState];
 			onCameraUpdate();
 		}
@@ -290,7 +306,8 @@ public class KGameModeRelay : KIGameMode
 
 	public override void FixedUpdate ()
 	{
-		if (isInGame) {
+		if (isInGame)
+		{
 			AddDis(Mathf.Min(main.kPlayerController.speed, main.kPlayerController.speedMax) * Time.fixedDeltaTime);
 		}
 

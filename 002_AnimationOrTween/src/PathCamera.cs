@@ -34,11 +34,13 @@ public class PathCamera : MonoBehaviour
 		_camera = GameObject.Find(camera.name);
 		beginCamera = true;
 		Tween(_camera.transform, camera, Pose(camera, transform.FindChild("camera")).OnComplete(() => beginCamera = false));
-		if (camera.useFieldOfView) {
+		if (camera.useFieldOfView)
+		{
 			animFiledOfView = (int)_camera.GetComponent<Camera>().fieldOfView;
 			Tween(this, camera, new TweenParms().Prop("animFiledOfView", camera.fieldOfView));
 		}
-		if (animationTarget) {
+		if (animationTarget)
+		{
 			_target = GameObject.Find(target.name);
 			beginTarget = true;
 			Tween(_target.transform, target, Pose(target, transform.FindChild("target")).OnComplete(() => beginTarget = false));
