@@ -27,6 +27,7 @@ static class Program
 		Resources.Register("KPetAssets/SmallMonster", pets);
 		Resources.Register("KPetAssets/Spirit", new GameObject("Spirit"));
 		GameObject petModel = new GameObject("Dog");
+		petModel.AddComponent<Animator>();
 		KPetModel dogModel = petModel.AddComponent<KPetModel>();
 		dogModel.petName = "Dog";
 		dogModel.material = new Material();

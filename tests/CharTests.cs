@@ -88,18 +88,42 @@ public class CharTests
 		Assert.Equal(4f, player.boxCollider.size.y);
 	}
 
-	static KPet MakePet(string name, KPlayer player)
+	// The pet prefabs and the dog's model (a bow in its slot h) that the pet manager loads; LoadModels
+	// lists the placeholder prefabs on disk, wherever the build's output lies.
+	static void LoadPets()
 	{
-		GameObject go = new GameObject(name);
+		Application.dataPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Here())), "002_AnimationOrTween");
+		GameObject pets = new GameObject("SmallMonster");
+		KPet petPrefab = new GameObject("Dog").AddComponent<KPet>();
+		petPrefab.petPro = new KPetPropertyItem { comboScore = 3 };
+		petPrefab.transform.parent = pets.transform;
+		new GameObject("p_Dog").transform.parent = pets.transform;
+		Resources.Register("KPetAssets/SmallMonster", pets);
+		Resources.Register("KPetAssets/Spirit", new GameObject("Spirit"));
+		GameObject dm = new GameObject("Dog"), slot = new GameObject("h");
+		dm.AddComponent<Animator>();
+		KPetModel model = dm.AddComponent<KPetModel>();
+		model.petName = "Dog";
+		model.material = new Material();
+		model.skeleton = dm.transform;
+		slot.transform.parent = dm.transform;
+		new GameObject("p_h_bow").transform.parent = slot.transform;
+		Resources.Register("KPetAssets/PetModel/Dog", dm);
+		new GameObject("pets").AddComponent<KPetManager>();
+	}
+
+	// The scene's dog (with its own model, as the example builds it), given its loaded model.
+	static KPet MakePet(KPlayer player)
+	{
+		GameObject go = new GameObject("Dog");
 		GameObject model = new GameObject("petModel");
 		model.transform.parent = go.transform;
 		model.AddComponent<Animator>();
-		KPetModel petModel = model.AddComponent<KPetModel>();
-		petModel.material = new Material();
+		model.AddComponent<KPetModel>();
 		KPet pet = go.AddComponent<KPet>();
-		pet.petName = name;
+		pet.petName = "Dog";
+		KPetManager.Instance.fillPetSkill(pet);
 		pet.kPlayer = player;
-		pet.kPetModelPrefab = petModel;
 		pet.addPoint(0);
 		pet.startRun = true;
 		return pet;
@@ -109,26 +133,37 @@ public class CharTests
 	public void DogTrailsThePlayersRecordedHeightOthersKeepBeside()
 	{
 		EngineLoop.Reset();
+		LoadPets();
+		Resources.Register("KPetAssets/FX/F_run", new GameObject("run").AddComponent<KFx>().gameObject);
 		KPlayer player = MakePlayer();
-		KPet dog = MakePet("Dog", player), cat = MakePet("Cat", player);
+		player.kPlayerModel.animation = player.kPlayerModel.gameObject.AddComponent<Animation>();
+		EngineLoop.RunFrames(1);
+		KPet dog = MakePet(player), cat = MakePet(player);
+		cat.petName = "Cat";
 		EngineLoop.RunFrames(1);
 		player.transform.position = new Vector3(5, 2, 0);
 		EngineLoop.RunFrames(KPlayer.PLAYER_PATH);
-		Assert.Equal(0f, dog.kPetModel.transform.position.y, 3);
-		Assert.Equal(2f, cat.kPetModel.transform.position.y, 3);
-		Assert.Equal(3.5f, cat.kPetModel.transform.position.x, 3);
+		Transform dogModel = dog.kPetModelPrefab.transform, catModel = cat.kPetModelPrefab.transform;
+		Assert.Same(dog.transform, dogModel.parent);
+		Assert.Equal(0f, dogModel.position.y, 3);
+		Assert.Equal(2f, catModel.position.y, 3);
+		Assert.Equal(3.5f, catModel.position.x, 3);
 		EngineLoop.RunFrames(1);
-		Assert.Equal(2f, dog.kPetModel.transform.position.y, 3);
-		Assert.Equal(3.5f, dog.kPetModel.transform.position.x, 3);
+		Assert.Equal(2f, dogModel.position.y, 3);
+		Assert.Equal(3.5f, dogModel.position.x, 3);
+		dog.PlayFX("run");
+		Assert.Same(dogModel, dog.GetComponentInChildren<KFx>().transform.parent);
 	}
 
 	[Fact]
 	public void PetModelStateMachineLeavesSuperManBackToRun()
 	{
 		EngineLoop.Reset();
-		GameObject go = new GameObject("pet");
-		Animator a = go.AddComponent<Animator>();
-		KPetModel model = go.AddComponent<KPetModel>();
+		LoadPets();
+		EngineLoop.RunFrames(1);
+		KPet pet = MakePet(MakePlayer());
+		KPetModel model = pet.kPetModelPrefab;
+		Animator a = model.GetComponent<Animator>();
 		model.PlayAnimation(KPetModel.AnimatorState.SuperMan, true);
 		Assert.Equal(3001, a.GetInteger("AnimatorState"));
 		EngineLoop.RunFrames(1);
@@ -139,14 +174,22 @@ public class CharTests
 		a.Play("Base Layer.Pet_Base");
 		EngineLoop.RunFrames(2);
 		Assert.True(a.GetBool("Run"));
+		model.PlayAnimation(KPetModel.AnimatorState.Fail1, true);
+		Assert.Equal(4001, a.GetInteger("AnimatorState"));
+		EngineLoop.RunFrames(1);
+		Assert.Equal(2f, a.speed);
+		GameObject bow = model.transform.Find("h/p_h_bow").gameObject;
+		pet.SetModule("p_h_bow", false);
+		Assert.False(bow.activeSelf);
+		pet.SetModule("p_h_bow", true);
+		Assert.True(bow.activeSelf);
 	}
 
 	[Fact]
 	public void ManagersLoadTheirPrefabsAndFillSkills()
 	{
 		EngineLoop.Reset();
-		// LoadModels lists the placeholder prefabs on disk, wherever the build's output lies.
-		Application.dataPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Here())), "002_AnimationOrTween");
+		LoadPets();
 		GameObject players = new GameObject("Player");
 		KPlayer prefab = MakePlayer();
 		prefab.transform.parent = players.transform;
@@ -156,20 +199,8 @@ public class CharTests
 		pm.AddComponent<KPlayerModel>().playerName = "Roboy2_IN_Lib";
 		Resources.Register("KPlayerAssets/PlayerModel/Roboy2_IN_Lib", pm);
 
-		GameObject pets = new GameObject("SmallMonster");
-		KPet petPrefab = new GameObject("Dog").AddComponent<KPet>();
-		petPrefab.petPro = new KPetPropertyItem { comboScore = 3 };
-		petPrefab.transform.parent = pets.transform;
-		new GameObject("p_Dog").transform.parent = pets.transform;
-		Resources.Register("KPetAssets/SmallMonster", pets);
-		Resources.Register("KPetAssets/Spirit", new GameObject("Spirit"));
-		GameObject dm = new GameObject("Dog");
-		dm.AddComponent<KPetModel>().petName = "Dog";
-		Resources.Register("KPetAssets/PetModel/Dog", dm);
-
 		GameObject managers = new GameObject("managers");
 		managers.AddComponent<KPlayerManager>();
-		managers.AddComponent<KPetManager>();
 		EngineLoop.RunFrames(1);
 
 		KPlayer player = MakePlayer();
@@ -181,6 +212,6 @@ public class CharTests
 		KPetManager.Instance.fillPetSkill(pet);
 		Assert.Equal(3f, pet.comboScore);
 		Assert.Equal("p_Dog", pet.skillShootPrefab.name);
-		Assert.Same(dm.GetComponent<KPetModel>(), pet.kPetModelPrefab);
+		Assert.Equal("Dog", pet.kPetModelPrefab.petName);
 	}
 }

@@ -90,7 +90,9 @@ public class SpawnTests
 		mover.velocity = 8;
 		mover.velocityOffset = 2;
 		mover.destroyTime = 0.5f;
+		mover.soundToPlay = new AudioClip("whoosh");
 		GameObject ball = KSpawnPool.Spawn(prefab, Vector3.zero, Quaternion.identity);
+		Assert.Single(GameObject.Find("KAudio").GetComponents<AudioSource>()[1].played);
 		EngineLoop.RunFrames(10);
 		Assert.Equal(2f, ball.transform.position.x, 3);
 		Assert.True(ball.activeSelf);

@@ -118,9 +118,11 @@ public class KPet : MonoBehaviour
 			if (!KException.NullOrEmpty("petModel", kPetModelPrefab)) 
 			{
 				kPetModelPrefab = Resources.Load("KPet/KPetModel", typeof(KPetModel)) as KPetModel;
-				prefab = kPetModelPrefab.transform.FindChild(name.Substring(2,1) + "/" + name).gameObject;
 			}
+			prefab = kPetModelPrefab.transform.FindChild(name.Substring(2,1) + "/" + name).gameObject;
+			modules.Add(name, prefab);
 		}
+		((GameObject)modules[name]).SetActive(active);
 	}
 
 	void Update()

@@ -15,7 +15,7 @@ public class KPetManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Gives the pet its loaded stats, skill shot and model.
+	/// Gives the pet its loaded stats, skill shot and an instance of its loaded model, under the pet.
 	/// </summary>
 	public void fillPetSkill(KPet kPet)
 	{
@@ -24,7 +24,7 @@ public class KPetManager : MonoBehaviour
 		kPet.comboScore = kPet.petPro.comboScore;
 		kPet.lessScore = kPet.petPro.lessScore;
 		kPet.skillShootPrefab = petParams.petPrefab.skillShootPrefab;
-		kPet.kPetModelPrefab = petParams.petModel;
+		kPet.kPetModelPrefab = TransformUtils.Instantiate(kPet.transform, petParams.petModel.gameObject).GetComponent<KPetModel>();
 	}
 	
 	void LoadAll()

@@ -281,7 +281,7 @@ public class KPetModel : MonoBehaviour
 				random = 0;
 				targetState = playerState;
 				
-				if((int)playerState > 4000)
+				if(playerState >= AnimatorState.SkillMode)
 				{
 					targetSkillState = playerState;
 				}
@@ -299,7 +299,7 @@ public class KPetModel : MonoBehaviour
 	{
 		if (animator.GetBool(KAnimatorState.PetAnimatorState.DIRTY)) 
 		{
-			if((int)targetState > 4000)
+			if(targetState >= AnimatorState.SkillMode)
 			{
 				SkillUpdate();
 			}

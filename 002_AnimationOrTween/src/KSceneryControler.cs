@@ -45,7 +45,7 @@ public class KSceneryControler : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (!this.isMoveAble && KIGameMode.Instance.moveDistence > this.startDistence) {
+		if (!this.isMoveAble && KIGameMode.Instance != null && KIGameMode.Instance.moveDistence > this.startDistence) {
 			this.isMoveAble = true;
 		}
 	}

@@ -81,8 +81,11 @@ public sealed class KSpawnPool : MonoBehaviour
 
         private GameObject NewObject()
         {
+            // made from the prefab set inactive, a new object wakes once, when it is spawned
+            bool active = this._prefab.activeSelf;
+            this._prefab.SetActive(false);
             GameObject obj = (GameObject)Instantiate(this._prefab);
-            obj.SetActive(false);
+            this._prefab.SetActive(active);
             KSpawnPool.Instance._spawnObjects[obj] = new KSpawnPool.SpawnObject(false, obj, this);
             return obj;
         }
