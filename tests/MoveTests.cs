@@ -10,7 +10,6 @@ public class MoveTests
 		KIMove.offset = KIMove.realPos = 0;
 		KIMove.exchangeCtrlLR = KIMove.pauseCtrl = false;
 		KIMove.changeWayAble = true;
-		kMoveController.maskTerr = 0;
 		GameObject p = new GameObject("player");
 		p.AddComponent<BoxCollider>();
 		KPlayerController pc = p.AddComponent<KPlayerController>();
@@ -59,21 +58,28 @@ public class MoveTests
 	}
 
 	[Fact]
-	public void GroundComesFromTerrainRaycastAndFallsBackToStartY()
+	public void RelayRunnerLandsOnTerrainFallsPastItsEndAndDoesNotClimbAWall()
 	{
 		EngineLoop.Reset();
 		GameObject ground = new GameObject("ground");
-		ground.layer = 8;
-		ground.transform.position = new Vector3(5, 0, 0);
-		ground.AddComponent<BoxCollider>().size = new Vector3(5, 1, 10);
-		KPlayerController pc = Player();
-		kMoveController.maskTerr = 1 << 8;
+		ground.layer = LayerMask.NameToLayer("Terrain");
+		ground.transform.position = new Vector3(1.5f, 0, 0);
+		ground.AddComponent<BoxCollider>().size = new Vector3(2, 1, 10);
+		RunTests.StartRelay();
+		KPlayerController pc = KPlayer.Instance.kPlayerController;
+		pc.gravity = 10;
+		pc.jumpStartSpeed = 4;
 		Press(KeyCode.W, 40);
 		Assert.Equal(0.5f, pc.transform.position.y, 3);
 		Assert.True(pc.isOnGround);
 		EngineLoop.RunFrames(60);
 		Assert.Equal(0, pc.transform.position.y);
-		Assert.True(pc.transform.position.x > 7.5f);
+		Assert.True(pc.transform.position.x > 2.5f);
+		GameObject wall = GameObject.Instantiate(ground);
+		wall.transform.position = pc.transform.position + new Vector3(0.5f, 0, 0);
+		wall.GetComponent<BoxCollider>().size = new Vector3(0.5f, 4, 10);
+		EngineLoop.RunFrames(20);
+		Assert.Equal(0, pc.transform.position.y);
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 public class RunTests
 {
 	// The scene as the program builds it: a player, the bonus functions and the mode manager.
-	static KGameModeRelay StartRelay()
+	internal static KGameModeRelay StartRelay()
 	{
 		GameObject p = new GameObject("player");
 		p.AddComponent<BoxCollider>();

@@ -81,7 +81,7 @@ public class SpawnTests
 	}
 
 	[Fact]
-	public void ProjectileMovesThenDespawnsAfterItsTime()
+	public void ProjectileMovesThenDespawnsAfterItsTimeOrWithTheObstacleItHits()
 	{
 		EngineLoop.Reset();
 		Pool();
@@ -96,6 +96,14 @@ public class SpawnTests
 		Assert.True(ball.activeSelf);
 		EngineLoop.RunFrames(16);
 		Assert.False(ball.activeSelf);
+		GameObject rock = new GameObject("rock");
+		rock.layer = LayerMask.NameToLayer("Terrain");
+		rock.AddComponent<KItemObstacle>().transform.position = new Vector3(1, 0, 0);
+		rock.AddComponent<BoxCollider>();
+		ball = KSpawnPool.Spawn(prefab, Vector3.zero, Quaternion.identity);
+		EngineLoop.RunFrames(5);
+		Assert.False(ball.activeSelf);
+		Assert.True(rock == null);
 	}
 
 	[Fact]

@@ -24,6 +24,8 @@ public class KMovingForward : MonoBehaviour
 
     void Start()
     {
+        maskTerr = 1 << LayerMask.NameToLayer("Terrain");
+        maskTerrHidden = 1 << LayerMask.NameToLayer("TerrainHidden");
     }
 
     void OnEnable()

@@ -98,6 +98,8 @@ public partial class KPlayerController : kMoveController
 	}	
 	
 	public void Start(){
+		maskTerr = 1 << LayerMask.NameToLayer("Terrain");
+		maskTerrHidden = 1 << LayerMask.NameToLayer("TerrainHidden");
 		if (shadowPrefab == null)
 			return;
 		shadow = ((GameObject)Instantiate(shadowPrefab)).transform;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine API (UnityEngine): vectors, rotations, colours, rectangles, Mathf, Random.
+// Stand-in for the Unity engine API (UnityEngine): vectors, rotations, colours, rectangles, Mathf, Random, layer masks.
 using System;
 
 namespace UnityEngine
@@ -150,5 +150,8 @@ namespace UnityEngine
 		public int value;
 		public static implicit operator int(LayerMask m) => m.value;
 		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
+		// the project settings' layer table: a new name takes the next free user layer, from 8
+		static System.Collections.Generic.Dictionary<string, int> layers = new System.Collections.Generic.Dictionary<string, int>();
+		public static int NameToLayer(string name) => layers.TryGetValue(name, out int l) ? l : layers[name] = 8 + layers.Count;
 	}
 }

@@ -45,7 +45,7 @@ namespace UnityEngine
 					tmax = Math.Min(tmax, t2);
 					miss = tmin > tmax;
 				}
-				if (miss || tmin >= hit.distance) continue;
+				if (miss || tmin <= 0 || tmin >= hit.distance) continue;	// a box holding the ray's origin is missed, as in Unity
 				hit = new RaycastHit { point = origin + d * tmin, distance = tmin, collider = b };
 			}
 			return hit.collider != null;
