@@ -6,7 +6,7 @@ public class RunTests
 {
 	// The scene as the program builds it: the player's prefab with its stats, a player, the bonus
 	// functions, the player manager and the mode manager.
-	static KGameModeRelay StartRelay()
+	internal static KGameModeRelay StartRelay()
 	{
 		GameObject prefab = new GameObject("prefab");
 		prefab.AddComponent<BoxCollider>();
