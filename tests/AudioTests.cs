@@ -38,6 +38,9 @@ public class AudioTests
 		Assert.Contains("Playing layer 0, orc", plays("Intro_Layer", "Outro"));
 		// a request after the queue ran out plays all its clips
 		plays("Cave_Layer", "Sky_Layer");
+		// a clip plays through its length before the next one starts
+		Assert.DoesNotContain("Next_Layer", Output(() => { mixer.RequestMusic(new[] { new AudioClip("Long_Layer.mp3") { length = 1 }, new AudioClip("Next_Layer.mp3") }); EngineLoop.RunFrames(40); }));
+		Assert.Contains("Requested to play track: Next_Layer", Output(() => EngineLoop.RunFrames(20)));
 		Assert.Contains("Playing layer 1, warrior", Output(() => KMusicTrack.Instance.PlayLayerForProgress(0.35f)));
 	}
 

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -15,8 +14,6 @@ public class CharTests
 		go.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
 		return go.AddComponent<KPlayer>();
 	}
-
-	static string Here([CallerFilePath] string path = "") { return path; }
 
 	static Animator Anim(Component c) { return c.GetComponentInChildren<Animator>(); }
 
@@ -88,11 +85,11 @@ public class CharTests
 		Assert.Equal(4f, player.boxCollider.size.y);
 	}
 
-	// The pet prefabs and the dog's model (a bow in its slot h) that the pet manager loads; LoadModels
-	// lists the placeholder prefabs on disk, wherever the build's output lies.
+	// The pet prefabs and the dog's model (a bow in its slot h) that the pet manager loads, in a built
+	// player: its data folder holds no Resources sources.
 	static void LoadPets()
 	{
-		Application.dataPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Here())), "002_AnimationOrTween");
+		Application.dataPath = Path.GetTempPath();
 		GameObject pets = new GameObject("SmallMonster");
 		KPet petPrefab = new GameObject("Dog").AddComponent<KPet>();
 		petPrefab.petPro = new KPetPropertyItem { comboScore = 3 };
@@ -178,6 +175,11 @@ public class CharTests
 		Assert.Equal(4001, a.GetInteger("AnimatorState"));
 		EngineLoop.RunFrames(1);
 		Assert.Equal(2f, a.speed);
+		// a skill plays its own clip, once
+		model.PlayAnimation(KPetModel.AnimatorState.Skill2, true);
+		EngineLoop.RunFrames(5);
+		Assert.Equal(Animator.StringToHash("Skill2"), a.GetCurrentAnimatorStateInfo(0).nameHash);
+		Assert.True(a.GetCurrentAnimatorStateInfo(0).normalizedTime > 0);
 		GameObject bow = model.transform.Find("h/p_h_bow").gameObject;
 		pet.SetModule("p_h_bow", false);
 		Assert.False(bow.activeSelf);

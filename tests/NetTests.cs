@@ -143,6 +143,12 @@ public class NetTests : IDisposable
 		EngineLoop.RunFrames(20);
 		Assert.Equal(requests + 1, server.requests);
 
+		// a heartbeat lost with the server leaves the queue running
+		server.Stop();
+		EngineLoop.RunFrames((int)((Constant.HEARTBEAT + Constant.TIMEOUT) / Time.deltaTime) + 50);
+		server.Start(port);
+		Assert.Equal(0, Await(KUser.FindProps).code);
+
 		// a resend with no current command (after a heartbeat) leaves the queue running
 		KNetPacket.ResendPacket();
 		Assert.Equal(0, Await(KUser.FindProps).code);

@@ -152,11 +152,17 @@ public class ShopTests : IDisposable
 		KShopProp magnet = Product<KShopProp>("Prop-Magnet", 101);
 		KShopPack coins = Product<KShopPack>("Pack-Coin", 201);
 		Shop(magnet, coins);
+		magnet.iconName = "magnet";
 		magnet.Upgrade();
+		KLog.Clear();
 		magnet.Save();
+		// every level is saved, and the icon keeps its name
+		Assert.Contains("Magnet lasts 5 seconds", KLog._logStringBuilder.ToString());
+		Assert.Equal("magnet", magnet.iconName);
 		magnet.Load();
 		coins.Save();
 		coins.Load();
+		Assert.Equal(2000, coins.productInfo.giveCount);
 		Assert.Equal("Magnet lasts 8 seconds", magnet.description);
 		Assert.Equal(KShopProduct.MoneyType.Coin, magnet.productInfo.moneyType);
 		Assert.Equal(2000, coins.productInfo.packCount);

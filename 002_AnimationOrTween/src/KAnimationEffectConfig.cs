@@ -48,7 +48,9 @@ public partial class KAnimationEffectConfig : MonoBehaviour
         gameObject.SetActive(true);
         // Reuses an existing effect component so repeated calls do not stack several on one
         // object.
-        var anim = gameObject.GetComponent<KAnimationEffect>() ?? gameObject.AddComponent<KAnimationEffect>();
+        var anim = gameObject.GetComponent<KAnimationEffect>();
+        if (anim == null)
+            anim = gameObject.AddComponent<KAnimationEffect>();
         var ap = GetAnimationByName(name);
 
         anim.PlayAnim(ap, c);

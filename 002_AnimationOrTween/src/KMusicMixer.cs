@@ -22,6 +22,7 @@ public class KMusicMixer : MonoBehaviour
         public AudioClip musicClip;
     }
     private QueuedMusic m_lastPlayedMusic = new QueuedMusic();
+    private float m_lastPlayedTime;	// when the last played clip started
 
 
     [SerializeField]	// a visible list of items we'd like inside, purely used for debugging since the items cannot be modified
@@ -53,7 +54,7 @@ public class KMusicMixer : MonoBehaviour
     private void PlayNext()
     {
         // Make sure the last song has been played. If it's currently playing, abort
-        if ((this.m_lastPlayedMusic.musicClip != null ) && (this.m_lastPlayedMusic.musicClip.loadState != AudioDataLoadState.Loaded))
+        if ((this.m_lastPlayedMusic.musicClip != null ) && (this.m_lastPlayedMusic.musicClip.loadState != AudioDataLoadState.Loaded || Time.time < m_lastPlayedTime + this.m_lastPlayedMusic.musicClip.length))
             return;
 
 
@@ -80,6 +81,7 @@ public class KMusicMixer : MonoBehaviour
             m_lastPlayedMusic = m_musicQueue[0];			// copy details
             // Update holds off calling PlayNext while this clip's loadState is not Loaded.
             m_lastPlayedMusic.musicClip.LoadAudioData();	// load the new sample
+            m_lastPlayedTime = Time.time;
 
 			// this keeps our tracks all synced up
 			FileInfo track = new FileInfo(m_lastPlayedMusic.musicClip.name);

@@ -65,12 +65,8 @@ public class KPetManager : MonoBehaviour
 	void LoadModels(string path)
 	{
 		string filePath = path;
-		DirectoryInfo dir = new DirectoryInfo(Application.dataPath + "/Resources/" + filePath);
-		FileInfo[] files = dir.GetFiles("*.prefab");
-		foreach (FileInfo file in files)
+		foreach (GameObject prefab in Resources.LoadAll<GameObject>(filePath))
 		{
-			GameObject prefab = Resources.Load(filePath + "/" + file.Name.Split('.')[0], typeof(GameObject)) as GameObject;
-			
 			KPetModel model = prefab.GetComponent<KPetModel>();
 			if (model == null)
 				continue;

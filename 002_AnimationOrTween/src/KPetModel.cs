@@ -127,7 +127,8 @@ public class KPetModel : MonoBehaviour
 	{
 		if(targetSkillState != AnimatorState.Run)
 		{
-			animator.Play(KAnimatorState.PetAnimatorState.SKILL1);
+			animator.Play(targetSkillState.ToString());
+			targetSkillState = AnimatorState.Run;
 		}
 		
 		animatorStateInfo = animator.GetCurrentAnimatorStateInfo(0);

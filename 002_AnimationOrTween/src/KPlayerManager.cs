@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -47,9 +46,8 @@ public class KPlayerManager : MonoBehaviour{
 	}
 	
 	void LoadModels(string path){
-		foreach(FileInfo file in new DirectoryInfo(Application.dataPath + "/Resources/" + path).GetFiles("*.prefab"))
+		foreach(GameObject prefab in Resources.LoadAll<GameObject>(path))
 		{
-			GameObject prefab = Resources.Load(path + "/" + file.Name.Split('.')[0], typeof(GameObject)) as GameObject;
 			KPlayerModel model = prefab.GetComponent<KPlayerModel>();
 			if(model != null && _playerParamsDictionary.ContainsKey(model.playerName))
 				_playerParamsDictionary[model.playerName].playerModel = model;

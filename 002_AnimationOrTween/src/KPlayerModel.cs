@@ -344,7 +344,8 @@ public class KPlayerModel : MonoBehaviour
 		HitRight,
 		
 		/// <summary>
-		/// Each block starts on a thousand boundary, so state divided by 1000 gives the mode group.
+		/// Each mode block starts on a thousand boundary, so state divided by 1000 gives the mode group.
+		/// The run extras from 1013 give 1, which Update plays in the run mode as group 0.
 		/// </summary>
 		Bigger = 1013,
 		SayHello,

@@ -92,10 +92,11 @@ public class KShopProduct : KShopItem
     public override void Save()
     {
         JSONObject json = new JSONObject();
+        json.Add("giveCount", new JSONData(this.productInfo.giveCount));
         json.Add("packCount", new JSONData(this.productInfo.packCount));
         json.Add("packPrice", new JSONData(this.productInfo.packPrice));
         json.Add("moneyType", new JSONData(this.productInfo.moneyType.ToString()));
-        // productInfo and appleProductInfo are both rebuilt from the same three keys.
+        // productInfo and appleProductInfo are both rebuilt from the same four keys.
         this.productInfo = json.Deserialize<KShopProduct.ProductInfo>();
         this.appleProductInfo = json.Deserialize<KShopProduct.ProductInfo>();
         dbg("SaveProductData: " + this.productInfo.ToJSON(1));

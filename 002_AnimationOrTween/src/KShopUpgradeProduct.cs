@@ -79,20 +79,22 @@ public class KShopUpgradeProduct : KShopProduct
         json.Add("description", new JSONData(this.description));
         json.Add("packPrice", new JSONData((float)this.levelInfos[this._currLevel].requiredMoney));
         json.Add("moneyType", new JSONData(this.levelInfos[this._currLevel].moneyType.ToString()));
+        JSONArray levelsJson = new JSONArray();
         for (int i = 0; i < this.levelInfos.Length; i = i + 1)
         {
             JSONObject levelJson = new JSONObject();
             levelJson.Add("requiredMoney", new JSONData(this.levelInfos[i].requiredMoney));
             levelJson.Add("moneyType", new JSONData(this.levelInfos[i].moneyType.ToString()));
             levelJson.Add("levelDescription", new JSONData(this.levelInfos[i].levelDescription));
-            json.Add("levelInfos", levelJson);
+            levelsJson.Add(levelJson);
         }
+        json.Add("levelInfos", levelsJson);
         json.Add("packCount", new JSONData(base.productInfo.packCount));
         json.Add("packPrice", new JSONData(base.productInfo.packPrice));
         json.Add("moneyType", new JSONData(base.productInfo.moneyType.ToString()));
         base.productInfo = json.Deserialize<KShopProduct.ProductInfo>();
         dbg("SaveUpgradeData: " + base.productInfo.ToJSON(1));
-        // base.Save runs once per suffix, "0" then "1". Afterwards both fields end in "1".
+        // base.Save runs once per suffix, "0" then "1". Afterwards both fields are as before.
         string iconName = this.iconName;
         string descriptionKey = this.descriptionKey;
         this.iconName = iconName + "0";
@@ -101,5 +103,7 @@ public class KShopUpgradeProduct : KShopProduct
         this.iconName = iconName + "1";
         this.descriptionKey = descriptionKey + "1";
         base.Save();
+        this.iconName = iconName;
+        this.descriptionKey = descriptionKey;
     }
 }

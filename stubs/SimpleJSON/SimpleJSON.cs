@@ -12,6 +12,7 @@ namespace SimpleJSON
 		public virtual int Count { get { return 0; } }
 		public virtual string Value { get { return string.Empty; } }
 		public virtual void Add(string key, JSONNode item) { }
+		public void Add(JSONNode item) { Add(string.Empty, item); }
 		public int AsInt { get { return (int)AsFloat; } }
 		public float AsFloat { get { float v; float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v); return v; } }
 		public JSONObject AsObject { get { return this as JSONObject; } }

@@ -8,6 +8,7 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public AudioDataLoadState loadState { get; private set; }
+		public float length;
 		public AudioClip(string name) { this.name = name; }
 		public bool LoadAudioData() { loadState = AudioDataLoadState.Loaded; return true; }
 	}
