@@ -53,6 +53,7 @@ public partial class KPacketLogin : KNetPacket
 	                hmac256.Key = System.Text.Encoding.UTF8.GetBytes(KGameSource.Instance.gameObject.name);
 
 					ComputeHashControl(pstr, hmac256.ComputeHash(Encoding.UTF8.GetBytes(pstr)));
+					hmac256.Clear();
 
 	                this._dataTable[accNameKey] = this._accName;
 	                this._dataTable[accPswdKey] = pstr;

@@ -151,6 +151,7 @@ public class KPetModel : MonoBehaviour
 		switch (_runState) {
 		case 0:
 			animator.SetBool(KAnimatorState.PetAnimatorState.RUN, true);
+			time += Time.deltaTime;
 			if(time > 2)
 			{
 				time = 0;
@@ -164,7 +165,6 @@ public class KPetModel : MonoBehaviour
 			timestamp = 0;
 			break;
 		default:
-			time += Time.deltaTime;
 			if(Time.time - timestamp >= 10)
 			{
 				timestamp = Time.time;

@@ -31,5 +31,6 @@ public class kLoadingController : KNGUIController
         _lw._closeBtn.SetActive(true);
         _lw.MarqueeScrollSet(
      "          游戏塔防热血趴！大作战3D已上线，趴塔防胜强者，更有丰富探索等你来承包，快来趴之家群100000000参加首届趴塔防争霸赛，赢取万元京东卡，200G免流量手机卡！");
+        enabled = false;
     }
 }
