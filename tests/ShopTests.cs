@@ -34,7 +34,7 @@ public class ShopTests : IDisposable
 	// this source, wherever the build output is).
 	static KShop Shop(params KShopProduct[] products)
 	{
-		Application.dataPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Source())), "002_AnimationOrTween");
+		Application.dataPath = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Source())), "src");
 		GameObject go = new GameObject("shop");
 		go.SetActive(false);
 		KShop shop = go.AddComponent<KShop>();

@@ -93,7 +93,7 @@ namespace UnityEngine
 				if (_dataPath != null) return _dataPath;
 				foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 					for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
-						if (Directory.Exists(Path.Combine(d.FullName, "002_AnimationOrTween"))) return _dataPath = Path.Combine(d.FullName, "002_AnimationOrTween");
+						if (Directory.Exists(Path.Combine(d.FullName, "src", "Resources"))) return _dataPath = Path.Combine(d.FullName, "src");
 				return _dataPath = Directory.GetCurrentDirectory();
 			}
 			set { _dataPath = value; }
