@@ -130,7 +130,7 @@ public class KIGameMode : MonoBehaviour{
 	//是否暂停HP
 	public bool pauseHP = false;
 	
-	private string str;
+	private string animationPointType;
 	
 public virtual void setEnable(bool value){
 }
@@ -403,7 +403,7 @@ public void OnFootDown(KAnimationPoint kAnimationPoint){
 	isShakeFoot = KPlayer.Instance.isBigger;
 }
 public void OnAnimationPointType(string type){
-	str = type;
+	animationPointType = type;
 }
 	
 	/// <summary>

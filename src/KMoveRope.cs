@@ -56,7 +56,7 @@ public override void SetEnable(bool enable){
 		SetChangeWayAble(true);
 	}
 	
-public void Ctrl2(CtrlType ctrlType){
+public void CtrlByType(CtrlType ctrlType){
 	this.ctrlType = ctrlType;
 	if (ctrlType == CtrlType.Up)
 		Jump(KPC.jumpStartSpeed);
@@ -78,7 +78,7 @@ public override void ChangeWayTo(int way){
 	
 	void OnInputEvent(KInputManager2.DirectionInput dir){
 		if (enable && isCtrlAble)
-			Ctrl2(dir == KInputManager2.DirectionInput.Up ? CtrlType.Up : dir == KInputManager2.DirectionInput.Down ? CtrlType.Down : dir == KInputManager2.DirectionInput.Left ? CtrlType.Left : CtrlType.Right);
+			CtrlByType(dir == KInputManager2.DirectionInput.Up ? CtrlType.Up : dir == KInputManager2.DirectionInput.Down ? CtrlType.Down : dir == KInputManager2.DirectionInput.Left ? CtrlType.Left : CtrlType.Right);
 	}
 	
 	public void Jump(float jumpStartSpeed){

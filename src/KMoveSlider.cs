@@ -7,7 +7,7 @@ public class KMoveSlider : KIMove{
 	/// <summary>
 	/// Lane-change speed is capped by _changeWaySpeedMax.
 	/// </summary>
-	float _flipX;
+	float _wayDistance;
 	float _changeWaySpeed;
 	float _changeWaySpeedMax;
 	
@@ -25,8 +25,8 @@ public override void SetEnable(bool enable){
 }
 public override void Update(){
 	// 横向滑行: speeds up by changeWaySpeed to at most sliderHorizontalSpeed
-	_flipX = realPos - offset;
-	_changeWaySpeed = _flipX == 0 ? 0 : Mathf.Min(_changeWaySpeed + KPC.changeWaySpeed * Time.deltaTime, _changeWaySpeedMax);
+	_wayDistance = realPos - offset;
+	_changeWaySpeed = _wayDistance == 0 ? 0 : Mathf.Min(_changeWaySpeed + KPC.changeWaySpeed * Time.deltaTime, _changeWaySpeedMax);
 	offset = Mathf.MoveTowards(offset, realPos, _changeWaySpeed * Time.deltaTime);
 }
 

@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class KMoveSuperMan : KIMove{
 	/// <summary>
-	/// baseX is the reference X that offset is added to for the lane.
+	/// baseX is the reference X that dragOffset is added to for the lane.
 	/// </summary>
 	float baseX;
-	float offset;
+	float dragOffset;
 	int way;
 	bool activeWay;
 	
@@ -20,10 +20,10 @@ public override void SetEnable(bool enable)
 {
 	KInputManager2 input = Listen(enable, Ctrl);
 	if (input != null)
-		input.onMove -= OnInputEvent2;
+		input.onMove -= OnMoveEvent;
 	if (input != null && enable)
-		input.onMove += OnInputEvent2;
-	offset = 0;
+		input.onMove += OnMoveEvent;
+	dragOffset = 0;
 	KPC.isOnGround = false;
 	if (enable)
 		PlayAnimation(KPlayerModel.AnimatorState.SuperMan);
@@ -32,8 +32,8 @@ public override void SetEnable(bool enable)
 	/// <summary>
 	/// A drag moves the player off the lane by up to half a way (a screen width is three ways).
 	/// </summary>
-	void OnInputEvent2(float moveDis){
-		offset = Mathf.Clamp(offset + moveDis * 3 * WAY_WIDTH, -WAY_WIDTH / 2, WAY_WIDTH / 2);
+	void OnMoveEvent(float moveDis){
+		dragOffset = Mathf.Clamp(dragOffset + moveDis * 3 * WAY_WIDTH, -WAY_WIDTH / 2, WAY_WIDTH / 2);
 	}
 	
 public override void FixedUpdate (){
@@ -42,6 +42,6 @@ public override void FixedUpdate (){
 }
 public override void Update(){
 	baseX = realPos;
-	KIMove.offset = Mathf.MoveTowards(KIMove.offset, baseX + offset, KPC.changeWaySpeed * Time.deltaTime);
+	KIMove.offset = Mathf.MoveTowards(KIMove.offset, baseX + dragOffset, KPC.changeWaySpeed * Time.deltaTime);
 }
 }

@@ -4,7 +4,7 @@ using System;
 public class KNGUIWidget : MonoBehaviour
 {
 	// The panel the widget draws into.
-	protected UIPanel pointer;
+	protected UIPanel panel;
 
 	public virtual void Open ()
 	{

@@ -104,15 +104,15 @@ public class KNetProcessor : MonoBehaviour
         string json = "{\"" + KNetPacket.codeKey + "\":" + (int)command.GetType().GetField("_netType").GetValue(command) + ","
             + "\"" + KProtocol.encodeKey + "\":" + KJson.Serialize(command._dataTable) + "}";
 
-        string json1 = Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
+        string encodedJson = Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
         var customData = new Hashtable(){
                         {"net_type",(int)command.GetType().GetField("_netType").GetValue(command)},
-                        {"data", json1}
+                        {"data", encodedJson}
                         };
         
         ChannelManager.channelManager.ReportChannelEvent(ChannelManager.customEventKey.request_server, customData);
 
-        this.SendPacket(json1);
+        this.SendPacket(encodedJson);
     }
 
     private void ResendPacket()

@@ -47,8 +47,8 @@ public class KPet : MonoBehaviour
 
 	// 所有特效模块
 	Hashtable modules = new Hashtable();
-	GameObject gameO;
-	GameObject prefab;
+	GameObject fxObject;
+	GameObject module;
 
 	[HideInInspector]
 	public PosType posType = PosType.None; //初始化角色的状态(控制角色状态的变量，所有的接受枚举状态的方法都应该判断传参是否和这里相等，相等就不要做动画改变了)
@@ -79,16 +79,16 @@ public class KPet : MonoBehaviour
 			kFxPrefabs.Add(name, kFxPrefab);
 		}
 
-		gameO = TransformUtils.Instantiate(kPetModelPrefab.skeleton.transform, (GameObject)kFxPrefabs[name]);
+		fxObject = TransformUtils.Instantiate(kPetModelPrefab.skeleton.transform, (GameObject)kFxPrefabs[name]);
 
 		if (name.Equals(FXType.run_rushmode.ToString()) || name.Equals(FXType.run_super.ToString()))
 		{
-			kFx = gameO.GetComponent<KFx>();
+			kFx = fxObject.GetComponent<KFx>();
 			kFx.particle.startColor = KPlayer.Instance.kPlayerModel.material.color;
 		}
 		else
 		{
-			kFx = gameO.GetComponentInChildren<KFx>();
+			kFx = fxObject.GetComponentInChildren<KFx>();
 		}
 
 		kFx.enabled = true;
@@ -119,8 +119,8 @@ public class KPet : MonoBehaviour
 			{
 				kPetModelPrefab = Resources.Load("KPet/KPetModel", typeof(KPetModel)) as KPetModel;
 			}
-			prefab = kPetModelPrefab.transform.FindChild(name.Substring(2,1) + "/" + name).gameObject;
-			modules.Add(name, prefab);
+			module = kPetModelPrefab.transform.FindChild(name.Substring(2,1) + "/" + name).gameObject;
+			modules.Add(name, module);
 		}
 		((GameObject)modules[name]).SetActive(active);
 	}

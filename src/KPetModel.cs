@@ -273,23 +273,23 @@ public class KPetModel : MonoBehaviour
 		}
 	}
 	
-	public void PlayAnimation(AnimatorState playerState, bool force = false )
+	public void PlayAnimation(AnimatorState petState, bool force = false )
 	{
 		if(animator != null)
 		{
-			if(curAnimatorState != playerState && (random < animator.GetInteger(KAnimatorState.PetAnimatorState.RANDOM_PET_SHOW) || force))
+			if(curAnimatorState != petState && (random < animator.GetInteger(KAnimatorState.PetAnimatorState.RANDOM_PET_SHOW) || force))
 			{
 				random = 0;
-				targetState = playerState;
+				targetState = petState;
 				
-				if(playerState >= AnimatorState.SkillMode)
+				if(petState >= AnimatorState.SkillMode)
 				{
-					targetSkillState = playerState;
+					targetSkillState = petState;
 				}
 				else
 				{
-					curAnimatorState = playerState;
-					animator.SetInteger(KAnimatorState.PetAnimatorState.ANIMATOR_STATE, (int)playerState);
+					curAnimatorState = petState;
+					animator.SetInteger(KAnimatorState.PetAnimatorState.ANIMATOR_STATE, (int)petState);
 				}
 				animator.SetBool(KAnimatorState.PetAnimatorState.DIRTY, true);
 			}

@@ -137,7 +137,7 @@ public class KPlayer : MonoBehaviour
 	}
 	
 	private Hashtable modules = new Hashtable();
-	GameObject gameO;
+	GameObject fxObject;
 	GameObject prefab;
 	string curFxName;
 	
@@ -153,8 +153,8 @@ public class KPlayer : MonoBehaviour
 			kFxPrefab = Resources.Load("KPlayerAssets/FX/F_" + name, typeof(GameObject)) as GameObject;
 			kFxPrefabs.Add(name, kFxPrefab);
 		}
-		gameO = TransformUtils.Instantiate(kPlayerModel.transform, (GameObject)kFxPrefabs[name]);
-		kFx = gameO.GetComponentInChildren<KFx>();
+		fxObject = TransformUtils.Instantiate(kPlayerModel.transform, (GameObject)kFxPrefabs[name]);
+		kFx = fxObject.GetComponentInChildren<KFx>();
 		kFx.particle.Play();
 		kFxs.Add(name, kFx);
 	}

@@ -4,14 +4,14 @@ using System;
 public class KUIGuideWidget : KNGUIWidget
 {
 	Transform _trigger;
-	private Action<GameObject> gc;
+	private Action<GameObject> _clickAction;
 
 	public event Action<GameObject> ClickAction
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		add { gc += value; }
+		add { _clickAction += value; }
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-		remove { gc -= value; }
+		remove { _clickAction -= value; }
 	}
 
 	public override void Open ()
@@ -31,9 +31,9 @@ public class KUIGuideWidget : KNGUIWidget
 
 	void ClickTrigger (GameObject button)
 	{
-		Debug.Log (gc);
-		Debug.Log (gc.GetInvocationList ());
-		gc (button);
+		Debug.Log (_clickAction);
+		Debug.Log (_clickAction.GetInvocationList ());
+		_clickAction (button);
 		this.Close ();
 	}
 

@@ -25,7 +25,7 @@ public class KUpdateRankingWidget : KNGUIWidget
     // Finds the cells of the ranking panel and where the player now stands.
     public void InitCell()
     {
-        Transform t = pointer.transform;
+        Transform t = panel.transform;
         _newScoreNumLabel = t.FindChild("NewScore").GetComponent<UILabel>();
         _oldScoreNumLabel = t.FindChild("OldScore").GetComponent<UILabel>();
         _newPlayerNameLabel = t.FindChild("NewName").GetComponent<UILabel>();
@@ -64,7 +64,7 @@ public class KUpdateRankingWidget : KNGUIWidget
 
     public override void OnEnable()
     {
-        pointer = GameObject.Find("EggRankPnl").GetComponent<UIPanel>();
+        panel = GameObject.Find("EggRankPnl").GetComponent<UIPanel>();
         base.OnEnable();
     }
 }

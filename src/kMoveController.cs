@@ -25,7 +25,7 @@ public class kMoveController : MonoBehaviour
 	
 	protected int _pCount;
 	protected int _pIndex;
-	protected float moveDirineLength;
+	protected float moveLineLength;
 	protected float _overstep;
 	
 	[HideInInspector]
@@ -138,8 +138,8 @@ public class kMoveController : MonoBehaviour
 		Vector3 p = _wayPos;
 		p.y = startY;
 		transform.position = p;
-		x2 = p.x;
-		y2 = yPoint = startY;
+		_lastX = p.x;
+		_lastYPoint = yPoint = startY;
 		ySpeed = 0;
 	}
 	
@@ -155,9 +155,9 @@ public class kMoveController : MonoBehaviour
 	public void Move()
 	{
 		_overstep += Mathf.Min(speed, speedMax) * Time.deltaTime;
-		while (_overstep > moveDirineLength)
+		while (_overstep > moveLineLength)
 		{
-			_overstep -= moveDirineLength;
+			_overstep -= moveLineLength;
 			NextLine();
 		}
 		Vector3 p = _wayPos + _dir * _overstep + new Vector3(_dir.z, 0, -_dir.x) * KIMove.offset;
@@ -165,7 +165,7 @@ public class kMoveController : MonoBehaviour
 		transform.position = p;
 	}
 
-	float x2, y2;
+	float _lastX, _lastYPoint;
 	
 	/// <summary>
 	/// 坡度计算
@@ -173,10 +173,10 @@ public class kMoveController : MonoBehaviour
 	public void CalculateGroundDir()
 	{
 		float x = transform.position.x;
-		if (x != x2)
-			gradient = (yPoint - y2) / Mathf.Abs(x - x2);
-		x2 = x;
-		y2 = yPoint;
+		if (x != _lastX)
+			gradient = (yPoint - _lastYPoint) / Mathf.Abs(x - _lastX);
+		_lastX = x;
+		_lastYPoint = yPoint;
 	}
 	
 	/// <summary>
@@ -193,13 +193,13 @@ public class kMoveController : MonoBehaviour
 		if (kTrackCur == null || _pCount < 2)
 		{
 			_dir = Vector3.right;
-			moveDirineLength = float.MaxValue;
+			moveLineLength = float.MaxValue;
 			return;
 		}
 		_wayPos = kTrackCur.points[_pIndex];
 		_dir = kTrackCur.points[_pIndex + 1] - _wayPos;
 		_dir.y = 0;
-		moveDirineLength = _dir.magnitude;
+		moveLineLength = _dir.magnitude;
 		_dir = _dir.normalized;
 	}
 	
