@@ -51,9 +51,7 @@ public partial class KAnimationEffectConfig : MonoBehaviour
         var anim = gameObject.GetComponent<KAnimationEffect>();
         if (anim == null)
             anim = gameObject.AddComponent<KAnimationEffect>();
-        var ap = GetAnimationByName(name);
-
-        anim.PlayAnim(ap, c);
+        anim.PlayAnim(GetAnimationByName(name), c);
     }
 
     public AnimationParameters GetAnimationByName(string name)

@@ -34,11 +34,11 @@ public class KNetPacket
     public const string dayKey = "day";
 
     public static Dictionary<int, string> _errorTable = new Dictionary<int, string>(){
-        {-1, "网络异常，请检查网络连接后重试。"},
+        {(int)ErrorCode.Net, "网络异常，请检查网络连接后重试。"},
         {-2, "账号或密码错误。"},
         {-3, "金币或宝石不足。"},
         {-4, "未知的请求。"},
-        {-5, "无法完成该操作。"},
+        {(int)ErrorCode.Refused, "无法完成该操作。"},
     };
 
     public enum ErrorCode : int

@@ -39,7 +39,7 @@ public class KPacketGame : KNetPacket
 
                     var pet = new Hashtable();
                     
-                    pet[petIDKey] = (int)Mathf.Max(int.Parse(KUser.selectPet), 100);
+                    pet[petIDKey] = Mathf.Max(int.Parse(KUser.selectPet), 100);
                     pet[levelKey] = 1;
                     
                     this._dataTable[KPacketFind.petsKey] = pet;

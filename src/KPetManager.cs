@@ -37,12 +37,10 @@ public class KPetManager : MonoBehaviour
 	
 	void LoadAtPath(string path)
 	{
-		string filePath = path;
-		
 		PetParams petParams = null;
 		
 		//--------------------裝載建構、切換依附排列模式技能物件--------------------------------------
-		Transform[] tArray =(Resources.Load(filePath, typeof(GameObject)) as GameObject).GetComponentsInChildren<Transform>();
+		Transform[] tArray =(Resources.Load(path, typeof(GameObject)) as GameObject).GetComponentsInChildren<Transform>();
 		foreach(Transform t in tArray)
 		{
 			string[] strs = t.name.Split('_');
@@ -64,15 +62,14 @@ public class KPetManager : MonoBehaviour
 	
 	void LoadModels(string path)
 	{
-		string filePath = path;
-		foreach (GameObject prefab in Resources.LoadAll<GameObject>(filePath))
+		foreach (GameObject prefab in Resources.LoadAll<GameObject>(path))
 		{
 			KPetModel model = prefab.GetComponent<KPetModel>();
 			if (model == null)
 				continue;
 			
 			if(!_petParamsDictionary.ContainsKey(model.petName)) continue;
-			((PetParams)_petParamsDictionary[model.petName]).petModel = model;
+			_petParamsDictionary[model.petName].petModel = model;
 		}
 	}
 	

@@ -296,7 +296,6 @@ public class KPlayer : MonoBehaviour
 		player.kPlayerController.startY = kPlayerController.startY;
 		
 		player.kPlayerController.shadowPrefab = kPlayerController.shadowPrefab;
-		player.kPlayerController.testDir = kPlayerController.testDir;
 	}
 	
 	/// <summary>

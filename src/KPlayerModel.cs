@@ -311,7 +311,7 @@ public class KPlayerModel : MonoBehaviour
 		if (animatorStateInfo.nameHash == modeState)
 			animationMode = mode;
 		else if (animatorStateInfo.nameHash == baseState && targetAnimationState != AnimatorState.Walk &&
-			(animationMode == mode || (int)targetAnimationState < 2000 && (int)animatorStateInfo.normalizedTime >= 1))
+			(animationMode == mode || targetAnimationState < AnimatorState.SliderMode && (int)animatorStateInfo.normalizedTime >= 1))
 		{
 			animationMode = AnimatorState.None;
 			PlayAnimation(AnimatorState.Walk);

@@ -268,7 +268,7 @@ public class KUser : MonoBehaviour
 						
 						UMengProcessor.ReportClick(ChannelManager.customEventKey.fg_datieyuming, null);
 						
-		                KPointManager.point.getValue((Hashtable)reward);
+		                KPointManager.point.getValue(reward);
 		                Debug.Log("gem:"+reward[KNetPacket.gemKey].ToString()+" "+"coin: "+reward[KNetPacket.coinKey].ToString());
 						
 	                    if (reward[KNetPacket.gemKey].ToString() != "0")
