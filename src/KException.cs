@@ -5,7 +5,7 @@ public class KException
 	/// <summary>
 	/// True when the object is set; otherwise logs its name and returns false.
 	/// </summary>
-	public static bool NullOrEmpty(string name, Object obj)
+	public static bool NotNull(string name, Object obj)
 	{
 		if (obj != null)
 			return true;

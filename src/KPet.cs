@@ -115,7 +115,7 @@ public class KPet : MonoBehaviour
 	{
 		if (!modules.ContainsKey(name)) 
 		{
-			if (!KException.NullOrEmpty("petModel", kPetModelPrefab)) 
+			if (!KException.NotNull("petModel", kPetModelPrefab)) 
 			{
 				kPetModelPrefab = Resources.Load("KPet/KPetModel", typeof(KPetModel)) as KPetModel;
 			}
